@@ -1,0 +1,83 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using DwrUi.Forms;
+using DwrUi.HE;
+using DwrUtility;
+using Tool.Common;
+using Tool.Models;
+
+namespace Tool.MainForm
+{
+    internal partial class Srt : BaseForm
+    {
+        #region 本窗口中使用工具
+
+        /// <summary>
+        /// 根据当前要处理的数据，对结果进行处理
+        /// </summary>
+        /// <param name="pm">必要参数</param>
+        void Rcg(Stp pm)
+        {
+            string inStr = tbxA.Text;
+            // Blank or whitespace-only input clears the output and never calls pm.Fun.
+            if (inStr.IsWhiteSpace())
+            {
+                tbxB.Text = "";
+                return;
+            }
+            tbxB.Text = pm.Fun.Invoke(inStr);
+        }
+
+        #endregion 本窗口中使用工具
+
+        #region 基础重写
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+            => Oet.Esc(this, msg, keyData);
+
+        #endregion 基础重写
+
+        #region 构造
+
+        internal Srt(Stp pm)
+        {
+            InitializeComponent();
+            this.Text = pm.T;
+            tbxA.SelectAllText();
+            tbxB.SelectAllText();
+            cbx1.Checked = pm.P.A;
+            cbx2.Checked = pm.P.B;
+            cbx3.Checked = pm.P.C;
+
+            // Subscribed before tbxA.Text is assigned, so loading pm.S fires Rcg and fills the
+            // output at once; swapping the order leaves tbxB empty until the user types.
+            tbxA.TextChanged += (s, e) =>
+            {
+                Rcg(pm);
+            };
+            tbxA.Text = pm.S;
+
+            btnDiff.Click += (s, e) =>
+           {
+               string A = tbxA.Text;
+               // Nothing is compared for blank input; focus goes back to the input box instead.
+               if (A.IsWhiteSpace())
+               {
+                   tbxA.Focus();
+                   return;
+               }
+               string B = tbxB.Text;
+               string outDir = string.Format(Fs.Bq, E.D5);
+               string outFile = Cms.Gdf(new Dfm { A = A, B = B }, outDir);
+               if (File.Exists(outFile))
+               {
+                   Process.Start(outFile);
+               }
+           };
+        }
+
+        #endregion 构造
+    }
+}
