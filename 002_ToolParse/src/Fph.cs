@@ -1,6 +1,7 @@
 using DwrUtility;
 using DwrUtility.Randoms;
 using ExCSS;
+using StyleSheet = ExCSS.Stylesheet;
 using HtmlAgilityPack;
 using System;
 using System.Collections.Generic;
