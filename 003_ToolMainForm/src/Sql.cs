@@ -1,5 +1,5 @@
-using ZalmenexUi;
-using ZalmenexUtility;
+using DwrUi;
+using DwrUtility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
