@@ -84,7 +84,7 @@ namespace Tool.Common
         internal const string En = "rel";
         internal const string Md = "embed";
         internal const string Ey = "style";
-        internal const string Sb = "xft-inline-style";
+        internal const string Sb = "inline-style";
     }
 
     internal static class Ss

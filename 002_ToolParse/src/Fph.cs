@@ -126,15 +126,15 @@ namespace Tool.Parse
                                 }
                             }
                         }
-                        // On failure the loop stops, so the remaining selectors add no links. The
-                        // pattern-matched links below are still appended.
-                        if (IsRegistered == false)
-                        {
-                            Sg.Em.Log();
-                            // Only the foreach over E.B3 ends here. Execution continues with
-                            // GetPageMatchLink.
-                            break;
-                        }
+                    }
+                    // On failure the loop stops, so the remaining selectors add no links. The
+                    // pattern-matched links below are still appended.
+                    if (IsRegistered == false)
+                    {
+                        Sg.Em.Log();
+                        // Only the foreach over E.B3 ends here. Execution continues with
+                        // GetPageMatchLink.
+                        break;
                     }
                 }
             }
@@ -557,7 +557,7 @@ namespace Tool.Parse
             List<string> totalCss = new List<string>();
             totalCss.AddRange(cssList);
             totalCss.Add(supCss);
-            string cssText = string.Join(";", totalCss);
+            string cssText = string.Join("\n", totalCss);
             // If the combined text does not parse as a sheet, no URLs are extracted from it, but
             // tList is still returned.
             bool isSheet = Pen.AsSheet(cssText, out StyleSheet styleSheet);
