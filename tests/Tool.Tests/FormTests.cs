@@ -1,0 +1,348 @@
+using DwrUtility;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Tool.Common;
+using Tool.DataAccess;
+using Tool.MainForm;
+using Tool.Models;
+using Xunit;
+
+namespace Tool.Tests
+{
+    public class FormTests
+    {
+        private static readonly string Setting = E.D5 + Wa.Jj;
+        private static readonly string Stored = Setting + "/Ssm.json";
+
+        private static Stg OpenStg()
+        {
+            var stg = new Stg();
+            stg.Show();
+            return stg;
+        }
+
+        private static void Click(TreeView tv, TreeNode node)
+            => Ui.Call(tv, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+
+        [Fact]
+        public void SettingsTreeSaveAndLastPage()
+        {
+            Setting.DeleteDirectory(false);
+            Ui.Run(() =>
+            {
+                var stg = OpenStg();
+                var tv = Ui.Find<TreeView>(stg, "tv");
+                // Member-only pages, and the groups they leave empty, are absent without a licence.
+                Assert.Equal(new[] { So.Sb, So.Vl, So.Jd, So.Hz, So.Gp, So.Vc, So.Pa, So.Qe, So.Aq }, tv.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal(new[] { "Dcd", "Edg", "Rds", "Kls" }, tv.Nodes[4].Nodes.Cast<TreeNode>().Select(n => n.Name));
+                Assert.Equal("Dcd", tv.Nodes[4].Name);
+                Assert.True(Ui.Find<Control>(stg, "Dft").Visible);
+
+                var sqlNode = tv.Nodes[1].Nodes[2];
+                Click(tv, sqlNode);
+                Assert.True(Ui.Find<Control>(stg, "Sql").Visible);
+                Assert.False(Ui.Find<Control>(stg, "Dft").Visible);
+                Click(tv, tv.Nodes[2]);
+                Assert.True(Ui.Find<Control>(stg, "Msl").Visible);
+                Click(tv, sqlNode);
+
+                var seen = Ui.Answer(true, () => Ui.Find<Button>(stg, "btnOk").PerformClick());
+                Assert.Equal(new[] { Wa.Tx }, seen);
+                Assert.True(File.Exists(Stored));
+                stg.Close();
+
+                stg = OpenStg();
+                Assert.Equal("Sql", Ui.Find<TreeView>(stg, "tv").SelectedNode.Name);
+            });
+        }
+
+        [Fact]
+        public void FailingPageIsShownWithItsMessageAndFocus()
+        {
+            Setting.DeleteDirectory(false);
+            Ui.Run(() =>
+            {
+                var stg = OpenStg();
+                var page = Ui.Find<UserControl>(stg, "Mfs");
+                var tbx = new TextBox { Name = "x", Text = "bad" };
+                page.Controls.Add(tbx);
+                ((IUc)page).Sdv = (t, m) => new Rcm { Ok = false, Msg = "错误", Tbx = tbx };
+
+                var seen = Ui.Answer(true, () => Ui.Find<Button>(stg, "btnOk").PerformClick());
+                Assert.Equal(new[] { "错误" }, seen);
+                Assert.True(page.Visible);
+                Assert.True(tbx.Focused);
+                Assert.False(File.Exists(Stored));
+            });
+        }
+
+        [Fact]
+        public void ResetStoresDefaultsAndReloadsPages()
+        {
+            new ScDa<Ssm>().Upone(new Ssm { J1 = 4, C12 = new List<Qlm> { new Qlm { Id = Guid.NewGuid(), A = "a", B = "href" } }.ToSerialize() });
+            Ui.Run(() =>
+            {
+                var stg = OpenStg();
+                Assert.Equal(4, Ind.C.J1);
+                Assert.Equal(1, Ui.Find<DataGridView>(stg, "gv").Rows.Count);
+                var seen = Ui.Answer(true, () => Ui.Call(stg, "lblReset_LinkClicked", null, null));
+                Assert.Equal(new[] { Tg.Jc }, seen);
+                Assert.Equal(0, Ui.Find<DataGridView>(stg, "gv").Rows.Count);
+                Assert.Equal(0, Ind.C.J1);
+                Assert.Null(new ScDa<Ssm>().Get().C12);
+            });
+        }
+
+        [Fact]
+        public void DynamicLinkRules()
+        {
+            Ui.Run(() =>
+            {
+                var form = new Form { Size = new System.Drawing.Size(800, 700) };
+                var sql = new Sql();
+                form.Controls.Add(sql);
+                form.Show();
+                sql.Gdv(sql, new Ssm(), true);
+                var gv = Ui.Find<DataGridView>(sql, "gv");
+                TextBox A = Ui.Find<TextBox>(sql, "tbxA"), B = Ui.Find<TextBox>(sql, "tbxB"), E = Ui.Find<TextBox>(sql, "tbxE"), F = Ui.Find<TextBox>(sql, "tbxF");
+                Button add = Ui.Find<Button>(sql, "btnAdd"), save = Ui.Find<Button>(sql, "btnSave"), clear = Ui.Find<Button>(sql, "btnClear");
+
+                Assert.Equal(new[] { So.Xk }, Ui.Answer(true, () => clear.PerformClick()));
+
+                add.PerformClick();
+                Assert.Equal(new[] { So.Au }, Ui.Answer(true, () => save.PerformClick()));
+                Assert.True(A.Focused);
+                A.Text = "div";
+                Assert.Equal(new[] { So.Jc }, Ui.Answer(true, () => save.PerformClick()));
+                Assert.True(B.Focused);
+                B.Text = "data-f";
+                A.Text = "div[";
+                Assert.Equal(new[] { So.Pv }, Ui.Answer(true, () => save.PerformClick()));
+                A.Text = "div";
+                E.Text = "a|b";
+                F.Text = "x|y";
+                save.PerformClick();
+                Assert.False(Ui.Find<Panel>(sql, "pnEdit").Visible);
+                Assert.Equal(1, gv.Rows.Count);
+                Assert.Equal("div", gv.Rows[0].Cells["A"].Value);
+
+                Ui.Call(gv, "OnCellClick", new DataGridViewCellEventArgs(gv.Columns["Edit"].Index, 0));
+                Assert.Equal("data-f", B.Text);
+                B.Text = "href";
+                save.PerformClick();
+                Assert.Equal("href", gv.Rows[0].Cells["B"].Value);
+
+                var m = new Ssm();
+                Assert.True(sql.Sdv(sql, m).Ok);
+                var rule = Assert.Single(m.C12.ToDeserialize<List<Qlm>>());
+                Assert.Equal(new[] { "div", "href", "a|b", "x|y" }, new[] { rule.A, rule.B, rule.E, rule.F });
+
+                Ui.Call(gv, "OnCellClick", new DataGridViewCellEventArgs(gv.Columns["Delete"].Index, 0));
+                Assert.Equal(0, gv.Rows.Count);
+
+                add.PerformClick();
+                A.Text = "a";
+                B.Text = "href";
+                save.PerformClick();
+                Assert.Equal(new[] { Srs.Nu }, Ui.Answer(false, () => clear.PerformClick()));
+                Assert.Equal(1, gv.Rows.Count);
+                Assert.Equal(new[] { Srs.Nu }, Ui.Answer(true, () => clear.PerformClick()));
+                Assert.Equal(0, gv.Rows.Count);
+                sql.Sdv(sql, m);
+                Assert.Null(m.C12);
+            });
+        }
+
+        [Fact]
+        public void ClearCacheRemovesTickedFolders()
+        {
+            string root = E.D5, wv = string.Format(So.Ck, root);
+            foreach (var d in new[] { Ea.Ft + "/a", Wa.Bx + "/x/y", Wa.Bx + "/z", Wa.Jj + "/s", Wa.Uw + "/site1" }) Directory.CreateDirectory(root + d);
+            Directory.CreateDirectory(wv + "/w");
+            File.WriteAllText(root + Wa.Jj + "/Ssm.json", "{}");
+            Ui.Run(() =>
+            {
+                var crd = new Crd();
+                crd.Show();
+                var web = Ui.Find<CheckBox>(crd, "cbWebSite");
+                Assert.Equal(new[] { So.Mg }, Ui.Answer(false, () => web.Checked = true));
+                Ui.Pump(() => !web.Checked, 2000);
+                Assert.False(web.Checked);
+                Ui.Answer(true, () => web.Checked = true);
+                Assert.True(web.Checked);
+
+                var btn = Ui.Find<Button>(crd, "BtnClear");
+                var seen = Ui.Answer(true, () =>
+                {
+                    btn.PerformClick();
+                    Ui.Pump(() => btn.Enabled);
+                });
+                Assert.Equal(new[] { Wa.Te }, seen);
+                Assert.Equal(Wa.Ak, Ui.Find<LinkLabel>(crd, "lbMsg").Text);
+            });
+            Assert.False(Directory.Exists(root + Ea.Ft));
+            Assert.False(Directory.Exists(root + Wa.Bx));
+            Assert.False(Directory.Exists(root + Wa.Uw));
+            Assert.Empty(Directory.GetFileSystemEntries(root + Wa.Jj));
+            Assert.Empty(Directory.GetFileSystemEntries(wv));
+        }
+
+        [Fact]
+        public void RegexTestAndDiff()
+        {
+            string dir = string.Format(Fs.Bq, E.D5);
+            dir.DeleteDirectory(true);
+            Ui.Run(() =>
+            {
+                var srt = new Srt(new Stp { T = @"(\d+)", S = "a1", Fun = t => Regex.Replace(t, @"(\d+)", "[$1]") });
+                srt.Show();
+                Assert.Equal(@"(\d+)", srt.Text);
+                TextBox a = Ui.Find<TextBox>(srt, "tbxA"), b = Ui.Find<TextBox>(srt, "tbxB");
+                Assert.Equal("a[1]", b.Text);
+                a.Text = "x 22\ny";
+                Assert.Equal("x [22]\ny", b.Text);
+
+                // Opening the page with its associated program is not supported under Mono.
+                Record.Exception(() => Ui.Find<Button>(srt, "btnDiff").PerformClick());
+                string page = File.ReadAllText(Assert.Single(Directory.GetFiles(dir)));
+                Assert.Contains("<del>x 22</del>", page);
+                Assert.Contains("<ins>x [22]</ins>", page);
+
+                a.Text = "  ";
+                Assert.Equal("", b.Text);
+                Ui.Find<Button>(srt, "btnDiff").PerformClick();
+                Assert.True(a.Focused);
+                Assert.Single(Directory.GetFiles(dir));
+            });
+        }
+
+        [Fact]
+        public void ConfirmAndNoticeDialogs()
+        {
+            Ui.Run(() =>
+            {
+                var owner = new Form();
+                owner.Show();
+                string ran = null;
+                Assert.Equal(new[] { "确定？" }, Ui.Answer(true, () => Oet.Confirm(owner, "确定？", () => ran = "yes", () => ran = "no")));
+                Assert.Equal("yes", ran);
+                Ui.Answer(false, () => Oet.Confirm(owner, "确定？", () => ran = "yes", () => ran = "no"));
+                Ui.Pump(() => ran == "no", 2000);
+                Assert.Equal("no", ran);
+
+                // The notice closes itself after the given time.
+                var sw = System.Diagnostics.Stopwatch.StartNew();
+                owner.Message<Form>("提示", 300);
+                owner.Success<Form>("成功", 300);
+                Assert.InRange(sw.ElapsedMilliseconds, 550, 5000);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Dlb);
+            });
+        }
+
+        [Fact]
+        public void OptionFillers()
+        {
+            Ui.Run(() =>
+            {
+                var form = new Form();
+                var cb = new ComboBox();
+                var tb = new TextBox();
+                form.Controls.Add(cb);
+                form.Show();
+
+                cb.SetCb(tb);
+                Assert.Equal(Tool.Handler.Mts.Ua, tb.Text);
+                Assert.Equal(Tool.Handler.Mts.Ua, cb.SelectedValue);
+                Assert.Equal(3, cb.Items.Count);
+                cb.SetCds();
+                Assert.Equal(1, cb.SelectedIndex);
+                cb.SetFt();
+                Assert.Equal(Tool.Handler.Inh.Same, cb.SelectedValue);
+                cb.SetDoc();
+                Assert.Equal("保留原文件", cb.Text);
+                Assert.Equal("0", cb.SelectedValue);
+                cb.SetNum(2);
+                Assert.Equal("3", cb.SelectedValue);
+                cb.SetYz();
+                Assert.Equal(2, cb.Items.Count);
+                cb.SetBat();
+                Assert.Equal(Tool.Handler.Bt.Bat0, cb.SelectedValue);
+                cb.Set<Tms>();
+                cb.SelectedIndex = 3;
+                Assert.Equal(30, cb.SelectedValue);
+            });
+        }
+
+        [Fact]
+        public void ParseCommandPrintsAddressesWithRules()
+        {
+            Ind.C = new Ssm { C12 = new List<Qlm> { new Qlm { Id = Guid.NewGuid(), A = "div", B = "data-f", C = "/dl/" } }.ToSerialize() };
+            var old = Console.Out;
+            var w = new StringWriter();
+            Console.SetOut(w);
+            try
+            {
+                Program.Parse("<img src=\"a.png\"><div data-f=\"r.zip\"></div><script src=\"s.js\"></script>", "http://site.com/d/i.html");
+            }
+            finally
+            {
+                Console.SetOut(old);
+                Ind.C = new Ssm();
+            }
+            var lines = w.ToString().Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Contains("picture\thttp://site.com/d/a.png", lines);
+            Assert.Contains("script\thttp://site.com/d/s.js", lines);
+            Assert.Contains("file\thttp://site.com/dl/r.zip", lines);
+            Assert.Equal("site.com", Ind.Host);
+        }
+
+        [Fact]
+        public void TreeSkipsNullPagesAndEmptyGroups()
+        {
+            var p = new Nt { Name = "B", Text = "b", Uc = new Dft() };
+            Tnh.Generate(new List<Nt>
+            {
+                new Nt { Text = "g1", Childs = new List<Nt> { null, p, new Nt { Name = "C", Text = "c", Uc = new Crh() } } },
+                new Nt { Text = "g2", Childs = new List<Nt> { null } }
+            }, out var tns, out var ucs);
+            var g = Assert.Single(tns);
+            Assert.Equal("B", g.Name);
+            Assert.Equal(new[] { "B", "C" }, g.Nodes.Cast<TreeNode>().Select(n => n.Name));
+            Assert.Equal(2, ucs.Count);
+        }
+
+        [Fact]
+        public void DeleteDirectoryKeepsTheFolderWhenAsked()
+        {
+            string dir = E.D5 + "del-test";
+            Directory.CreateDirectory(dir + "/a/b");
+            File.WriteAllText(dir + "/f.txt", "x");
+            Assert.True(dir.DeleteDirectory(false));
+            Assert.True(Directory.Exists(dir));
+            Assert.Empty(Directory.GetFileSystemEntries(dir));
+            Assert.True(dir.DeleteDirectory(true));
+            Assert.False(Directory.Exists(dir));
+            Assert.True(dir.DeleteDirectory(true));
+        }
+
+        [Fact]
+        public void LastPageTokenIsSignedAndABadFileIsIgnored()
+        {
+            var token = Thr.GetToken(new KeyValue<int, int> { Key = 2, Value = 1 }, Tw.Na);
+            var back = Thr.GetModel<KeyValue<int, int>>(token, Tw.Na);
+            Assert.Equal(2, back.Key);
+            Assert.Equal(1, back.Value);
+            Assert.Null(Thr.GetModel<KeyValue<int, int>>(token, "other"));
+            Assert.Null(Thr.GetModel<KeyValue<int, int>>("garbage", Tw.Na));
+
+            File.WriteAllText(string.Format(Tw.Fg, E.D5).CreateDirByFilePath(), "garbage");
+            Ui.Run(() => Assert.Equal("Dft", Ui.Find<TreeView>(OpenStg(), "tv").SelectedNode.Name));
+            File.WriteAllText(string.Format(Tw.Fg, E.D5), Thr.GetToken(new KeyValue<int, int> { Key = 99, Value = 0 }, Tw.Na));
+            Ui.Run(() => Assert.Equal("Dft", Ui.Find<TreeView>(OpenStg(), "tv").SelectedNode.Name));
+        }
+    }
+}
