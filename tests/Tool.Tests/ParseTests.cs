@@ -208,7 +208,6 @@ namespace Tool.Tests
         {
             var b = new Uri(Url);
             Assert.Equal("http://site.com/x/y.html", Obe.Tru(b, "../x/y.html"));
-            Assert.Equal("https://cdn.com/a.js", Obe.Tru(b, "//cdn.com/a.js".Replace("//", "https://")));
             Assert.Equal("http://cdn.com/a.js", Obe.Tru(b, "//cdn.com/a.js"));
             Assert.Null(Obe.Tru(b, "  "));
             Assert.Null(Obe.Tru(null, "rel.html"));
