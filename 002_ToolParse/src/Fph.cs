@@ -553,7 +553,7 @@ namespace Tool.Parse
             tList.AddRange(styleList);
             // Inline style values are wrapped in one rule under the class Cx.Sb, joined with ';',
             // so they can be parsed together with the style blocks as a single sheet.
-            string supCss = $".{Cx.Sb}{{{string.Join(";", styleList)}}}}}";
+            string supCss = $".{Cx.Sb}{{{string.Join(";", styleList)}}}";
             List<string> totalCss = new List<string>();
             totalCss.AddRange(cssList);
             totalCss.Add(supCss);

@@ -18,6 +18,9 @@ namespace Tool.MainForm {
         public Cmb(string msg, Action yes, Action no) {
             this.InitializeComponent();
             this.CloseBox = false;
+            // Setting CancelButton gave the no button a Cancel result, which would end ShowDialog
+            // before the no action has run; Escape still clicks it.
+            this.btnNo.DialogResult = DialogResult.None;
             this.lblMsg.Text = msg;
             this.btnNo.Click += (s, e) => {
                 if (no == null) {

@@ -229,12 +229,14 @@ namespace Tool.MainForm
 
         /// <summary>
         /// Runs even when errors were reported, so the success toast appears after the error
-        /// message as well.
+        /// message as well. When the worker threw, the clear stopped partway and Ro.Tq is shown
+        /// instead.
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             BtnClear.Enabled = true;
-            this.Success<Crd>(Wa.Te, 800);
+            if (e.Error != null) this.Message<Crd>(Ro.Tq, 1500);
+            else this.Success<Crd>(Wa.Te, 800);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

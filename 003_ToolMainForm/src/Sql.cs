@@ -59,6 +59,8 @@ namespace Tool.MainForm {
         /// </summary>
         private List<Qlm> Rs { get; set; } = new List<Qlm>();
 
+        private DataGridViewCellEventHandler Cc { get; set; }
+
         /// <summary>
         /// 绑定数据
         /// </summary>
@@ -79,7 +81,9 @@ namespace Tool.MainForm {
             Bind(self);
 
             // Rows are matched to rules by the Guid in the hidden Id column, not by row position.
-            self.gv.CellClick += (s, e) => {
+            // The handler of an earlier load is removed, so a click acts once.
+            self.gv.CellClick -= self.Cc;
+            self.gv.CellClick += self.Cc = (s, e) => {
                 DataGridView g = (DataGridView)s;
 
                 int ri = e.RowIndex;
@@ -235,6 +239,14 @@ namespace Tool.MainForm {
                     return;
                 }
 
+                // The selector and attribute are checked together in the form A[B], for example
+                // "a" and "href" become "a[href]". It runs before an edited rule is changed, so a
+                // rejected pair leaves the rule as it was.
+                if (!Obe.Iqo(A + "[" + B + "]")) {
+                    Oet.Message<System.Windows.Forms.Form>(this.ParentForm, So.Pv, 1000);
+                    return;
+                }
+
                 Qlm t;
                 // M.A is true when adding; otherwise the rule in M.M is updated in place.
                 if (M.A) {
@@ -256,13 +268,6 @@ namespace Tool.MainForm {
                     t.D = D;
                     t.E = E;
                     t.F = F;
-                }
-
-                // The selector and attribute are checked together in the form A[B], for example
-                // "a" and "href" become "a[href]".
-                if (!Obe.Iqo(t.A + "[" + t.B + "]")) {
-                    Oet.Message<System.Windows.Forms.Form>(this.ParentForm, So.Pv, 1000);
-                    return;
                 }
 
                 // The callback runs first, and the panel is hidden only after it returns.

@@ -250,7 +250,12 @@ namespace Tool.MainForm
                     return;
                 }
             }
-            ((BsDa<Ssm>)Da).Upone(model);
+            // A failed write keeps the pages as edited, so nothing is lost.
+            if (!((BsDa<Ssm>)Da).Upone(model))
+            {
+                Oet.Message<Stg>(this, Wa.Sf, 2500);
+                return;
+            }
             Oet.Success<Stg>(this, Wa.Tx, 500);
             // Pages are refilled from the stored model so they show what was saved, and Ind.C gets
             // the same model.

@@ -132,11 +132,16 @@ namespace Tool.Tests
 
                 Ui.Call(gv, "OnCellClick", new DataGridViewCellEventArgs(gv.Columns["Edit"].Index, 0));
                 Assert.Equal("data-f", B.Text);
+                A.Text = "div[";
                 B.Text = "href";
+                Assert.Equal(new[] { So.Pv }, Ui.Answer(true, () => save.PerformClick()));
+                var m = new Ssm();
+                sql.Sdv(sql, m);
+                Assert.Equal("data-f", m.C12.ToDeserialize<List<Qlm>>()[0].B);
+                A.Text = "div";
                 save.PerformClick();
                 Assert.Equal("href", gv.Rows[0].Cells["B"].Value);
 
-                var m = new Ssm();
                 Assert.True(sql.Sdv(sql, m).Ok);
                 var rule = Assert.Single(m.C12.ToDeserialize<List<Qlm>>());
                 Assert.Equal(new[] { "div", "href", "a|b", "x|y" }, new[] { rule.A, rule.B, rule.E, rule.F });
@@ -154,6 +159,12 @@ namespace Tool.Tests
                 Assert.Equal(0, gv.Rows.Count);
                 sql.Sdv(sql, m);
                 Assert.Null(m.C12);
+
+                // A second load leaves one handler, so Delete removes one rule.
+                m.C12 = new List<Qlm> { new Qlm { Id = Guid.NewGuid(), A = "a", B = "href" }, new Qlm { Id = Guid.NewGuid(), A = "img", B = "src" } }.ToSerialize();
+                sql.Gdv(sql, m, true);
+                Ui.Call(gv, "OnCellClick", new DataGridViewCellEventArgs(gv.Columns["Delete"].Index, 0));
+                Assert.Equal("img", Assert.Single(gv.Rows.Cast<DataGridViewRow>()).Cells["A"].Value);
             });
         }
 
@@ -230,9 +241,11 @@ namespace Tool.Tests
                 string ran = null;
                 Assert.Equal(new[] { "确定？" }, Ui.Answer(true, () => Oet.Confirm(owner, "确定？", () => ran = "yes", () => ran = "no")));
                 Assert.Equal("yes", ran);
-                Ui.Answer(false, () => Oet.Confirm(owner, "确定？", () => ran = "yes", () => ran = "no"));
-                Ui.Pump(() => ran == "no", 2000);
+                // The no action runs while the dialog is still shown, as the yes action does.
+                bool shown = false;
+                Ui.Answer(false, () => Oet.Confirm(owner, "确定？", () => ran = "yes", () => { ran = "no"; shown = Application.OpenForms.OfType<Cmb>().Any(f => f.Visible); }));
                 Assert.Equal("no", ran);
+                Assert.True(shown);
 
                 // The notice closes itself after the given time.
                 var sw = System.Diagnostics.Stopwatch.StartNew();
