@@ -1,7 +1,6 @@
 using DwrUtility;
 using DwrUtility.Randoms;
 using ExCSS;
-using StyleSheet = ExCSS.Stylesheet;
 using HtmlAgilityPack;
 using System;
 using System.Collections.Generic;
@@ -560,7 +559,7 @@ namespace Tool.Parse
             string cssText = string.Join("\n", totalCss);
             // If the combined text does not parse as a sheet, no URLs are extracted from it, but
             // tList is still returned.
-            bool isSheet = Pen.AsSheet(cssText, out StyleSheet styleSheet);
+            bool isSheet = Pen.AsSheet(cssText, out Stylesheet styleSheet);
             if (isSheet)
             {
                 D5 data = new D5
