@@ -8,11 +8,11 @@ namespace Tool.DataAccess
     /// <summary>
     /// 配置存储（JSON，位于程序目录的Setting下）
     /// </summary>
-    internal class BsDa<T> where T : class, new()
+    internal class BaseDa<T> where T : class, new()
     {
-        protected static string Path => E.D5 + Wa.Jj + "/" + typeof(T).Name + ".json";
+        protected static string Path => Env.AppDir + Wa.Jj + "/" + typeof(T).Name + ".json";
 
-        internal bool Upone(T model)
+        internal bool Save(T model)
         {
             try
             {
@@ -26,7 +26,7 @@ namespace Tool.DataAccess
         }
     }
 
-    internal class ScDa<T> : BsDa<T> where T : class, new()
+    internal class SettingDa<T> : BaseDa<T> where T : class, new()
     {
         /// <summary>
         /// The stored model, or the defaults.

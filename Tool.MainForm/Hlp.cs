@@ -13,7 +13,7 @@ namespace Tool.MainForm
     /// <summary>
     /// 签名令牌（HS256）
     /// </summary>
-    internal static class Thr
+    internal static class SignedToken
     {
         internal static string GetToken(object obj, string key)
         {
@@ -41,16 +41,16 @@ namespace Tool.MainForm
     /// <summary>
     /// 文本差异
     /// </summary>
-    internal static class Cms
+    internal static class DiffPage
     {
         /// <summary>
         /// Writes an HTML page of the line differences of A and B into dir and returns its path.
         /// </summary>
-        internal static string Gdf(Dfm m, string dir)
+        internal static string Write(DiffText m, string dir)
         {
             var sb = new StringBuilder("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>文本差异</title>"
                 + "<style>del{background:#fdd}ins{background:#dfd}del,ins,span{display:block;text-decoration:none}</style></head><body><pre>");
-            foreach (var line in InlineDiffBuilder.Diff(m.A, m.B).Lines)
+            foreach (var line in InlineDiffBuilder.Diff(m.Old, m.New).Lines)
             {
                 var tag = line.Type == ChangeType.Inserted ? "ins" : line.Type == ChangeType.Deleted ? "del" : "span";
                 sb.Append($"<{tag}>{WebUtility.HtmlEncode(line.Text)}</{tag}>");
@@ -62,11 +62,11 @@ namespace Tool.MainForm
         }
     }
 
-    internal static class Cds
+    internal static class Shell
     {
         /// <summary>
         /// 打开目录
         /// </summary>
-        internal static void Ps(string path) => Process.Start(path);
+        internal static void Open(string path) => Process.Start(path);
     }
 }

@@ -1,5 +1,5 @@
-// Placeholder settings pages: Stg names these pages, but their content is not part of this
-// program's code. Each is an empty page with the shared base; Sql is the one real page.
+// Placeholder settings pages: Settings names these pages, but their content is not part of this
+// program's code. Each is an empty page with the shared base; DynamicLinkPage is the one real page.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -11,53 +11,53 @@ namespace Tool.MainForm
     /// 配置页基类：Name为类名，读写不改动配置
     /// </summary>
     [ToolboxItem(false)]
-    internal class Pg : UserControl, IUc
+    internal class BasePage : UserControl, IPage
     {
-        public Action<IUc, Ssm, bool> Gdv { get; set; } = (t, m, b) => { };
+        public Action<IPage, Ssm, bool> BindData { get; set; } = (t, m, b) => { };
 
-        public Func<IUc, Ssm, Rcm> Sdv { get; set; } = (t, m) => new Rcm();
+        public Func<IPage, Ssm, SaveResult> GetData { get; set; } = (t, m) => new SaveResult();
 
-        public Pg()
+        public BasePage()
         {
             Name = GetType().Name;
         }
     }
 
-    internal class Dft : Pg { }
-    internal class Crh : Pg { }
-    internal class Ssc : Pg { }
-    internal class Aus : Pg { }
-    internal class Fsp : Pg { }
-    internal class Sag : Pg { }
-    internal class Slk : Pg { }
-    internal class Svd : Pg { }
-    internal class Msl : Pg { }
-    internal class Ecd : Pg { }
-    internal class Srq : Pg { }
-    internal class Dcs : Pg { }
-    internal class Scf : Pg { }
-    internal class Dcd : Pg { }
-    internal class Rsr : Pg { }
-    internal class Rrp : Pg { }
-    internal class Edg : Pg { }
-    internal class Rds : Pg { }
-    internal class Hlk : Pg { }
-    internal class Itc : Pg { }
-    internal class Kls : Pg { }
-    internal class Qrp : Pg { }
-    internal class Srr : Pg { }
-    internal class Sqi : Pg { }
-    internal class Sri : Pg { }
-    internal class Tdk : Pg { }
-    internal class Ilk : Pg { }
-    internal class Skl : Pg { }
-    internal class Str : Pg { }
-    internal class Stns : Pg { }
-    internal class Gf : Pg { }
-    internal class Srn : Pg { }
-    internal class Btd : Pg { }
-    internal class Brr : Pg { }
-    internal class Spy : Pg { }
-    internal class Rce : Pg { }
-    internal class Mfs : Pg { }
+    internal class Dft : BasePage { }
+    internal class Crh : BasePage { }
+    internal class Ssc : BasePage { }
+    internal class Aus : BasePage { }
+    internal class Fsp : BasePage { }
+    internal class Sag : BasePage { }
+    internal class Slk : BasePage { }
+    internal class Svd : BasePage { }
+    internal class Msl : BasePage { }
+    internal class Ecd : BasePage { }
+    internal class Srq : BasePage { }
+    internal class Dcs : BasePage { }
+    internal class Scf : BasePage { }
+    internal class Dcd : BasePage { }
+    internal class Rsr : BasePage { }
+    internal class Rrp : BasePage { }
+    internal class Edg : BasePage { }
+    internal class Rds : BasePage { }
+    internal class Hlk : BasePage { }
+    internal class Itc : BasePage { }
+    internal class Kls : BasePage { }
+    internal class Qrp : BasePage { }
+    internal class Srr : BasePage { }
+    internal class Sqi : BasePage { }
+    internal class Sri : BasePage { }
+    internal class Tdk : BasePage { }
+    internal class Ilk : BasePage { }
+    internal class Skl : BasePage { }
+    internal class Str : BasePage { }
+    internal class Stns : BasePage { }
+    internal class Gf : BasePage { }
+    internal class Srn : BasePage { }
+    internal class Btd : BasePage { }
+    internal class Brr : BasePage { }
+    internal class Spy : BasePage { }
+    internal class Rce : BasePage { }
+    internal class Mfs : BasePage { }
 }

@@ -18,7 +18,7 @@ namespace Tool.MainForm
         [STAThread]
         private static void Main(string[] args)
         {
-            Ind.C = new ScDa<Ssm>().Get();
+            Current.Settings = new SettingDa<Ssm>().Get();
             string cmd = args.Length > 0 ? args[0] : "";
             if (cmd == "parse")
             {
@@ -30,15 +30,15 @@ namespace Tool.MainForm
             Form form;
             if (cmd == "crd")
             {
-                form = new Crd();
+                form = new ClearCache();
             }
             else if (cmd == "srt")
             {
-                form = new Srt(new Stp { T = args[1], S = "", Fun = t => Regex.Replace(t, args[1], args[2]) });
+                form = new RegexTest(new RegexTestArgs { Title = args[1], Text = "", Replace = t => Regex.Replace(t, args[1], args[2]) });
             }
             else
             {
-                form = new Stg();
+                form = new Settings();
             }
             Application.Run(form);
         }
@@ -51,23 +51,23 @@ namespace Tool.MainForm
             var doc = new HtmlAgilityPack.HtmlDocument();
             doc.LoadHtml(html);
             var uri = new Uri(url);
-            Ind.Host = uri.Host;
-            var page = new D3 { Doc = doc, Html = html, Url = url, ResUri = uri, Guid = Guid.NewGuid() };
-            var data = new D1();
-            foreach (var p in Fph.GetHyperLinkUrl(false, page, true, true, false)) Console.WriteLine("hyperlink\t" + p.PageHyperLinkToUrl);
-            Fph.GetPictureUrl(page, ref data);
-            Fph.GetPictureUrlSrcset(page, ref data);
-            Fph.GetCssDocUrl(page, ref data, new Cdp());
-            Fph.GetScriptUrl(page, ref data);
-            Fph.GetLinkUrl(page, ref data);
-            Fph.GetFlashUrl(page, ref data);
-            Fph.GetFileUrl(page, ref data);
-            Fph.GetFileQueryLink(page, ref data);
-            data.A4.ForEach(p => Console.WriteLine("picture\t" + p.PictureUrl));
-            data.A2.ForEach(p => Console.WriteLine("script\t" + p.ScriptUrl));
-            data.A1.ForEach(p => Console.WriteLine("link\t" + p.LinkUrl));
-            data.A6.ForEach(p => Console.WriteLine("flash\t" + p.FlashUrl));
-            data.A16.ForEach(p => Console.WriteLine("file\t" + p.FileUrl));
+            Current.Host = uri.Host;
+            var page = new Page { Doc = doc, Html = html, Url = url, ResUri = uri, Guid = Guid.NewGuid() };
+            var data = new PageResources();
+            foreach (var p in HtmlParser.GetHyperLinkUrl(false, page, true, true, false)) Console.WriteLine("hyperlink\t" + p.PageHyperLinkToUrl);
+            HtmlParser.GetPictureUrl(page, ref data);
+            HtmlParser.GetPictureUrlSrcset(page, ref data);
+            HtmlParser.GetCssDocUrl(page, ref data, new CssOptions());
+            HtmlParser.GetScriptUrl(page, ref data);
+            HtmlParser.GetLinkUrl(page, ref data);
+            HtmlParser.GetFlashUrl(page, ref data);
+            HtmlParser.GetFileUrl(page, ref data);
+            HtmlParser.GetFileQueryLink(page, ref data);
+            data.Pictures.ForEach(p => Console.WriteLine("picture\t" + p.PictureUrl));
+            data.Scripts.ForEach(p => Console.WriteLine("script\t" + p.ScriptUrl));
+            data.Links.ForEach(p => Console.WriteLine("link\t" + p.LinkUrl));
+            data.Flashes.ForEach(p => Console.WriteLine("flash\t" + p.FlashUrl));
+            data.Files.ForEach(p => Console.WriteLine("file\t" + p.FileUrl));
         }
     }
 }

@@ -9,25 +9,25 @@ namespace Tool.MainForm
     /// <summary>
     /// 配置页
     /// </summary>
-    internal interface IUc
+    internal interface IPage
     {
         string Name { get; }
 
         /// <summary>
         /// 绑定数据
         /// </summary>
-        Action<IUc, Ssm, bool> Gdv { get; set; }
+        Action<IPage, Ssm, bool> BindData { get; set; }
 
         /// <summary>
         /// 获取数据
         /// </summary>
-        Func<IUc, Ssm, Rcm> Sdv { get; set; }
+        Func<IPage, Ssm, SaveResult> GetData { get; set; }
     }
 
     /// <summary>
     /// 配置页保存结果
     /// </summary>
-    internal class Rcm
+    internal class SaveResult
     {
         public bool Ok { get; set; } = true;
         public string Msg { get; set; }
@@ -39,69 +39,69 @@ namespace Tool.MainForm
     /// <summary>
     /// 配置树节点
     /// </summary>
-    internal class Nt
+    internal class TreeItem
     {
         public string Name { get; set; }
         public string Text { get; set; }
-        public IUc Uc { get; set; }
-        public List<Nt> Childs { get; set; }
+        public IPage Page { get; set; }
+        public List<TreeItem> Children { get; set; }
     }
 
     /// <summary>
     /// 动态链接弹窗参数
     /// </summary>
-    internal class Pql
+    internal class RuleEdit
     {
         /// <summary>
         /// 是否添加
         /// </summary>
-        public bool A { get; set; }
-        public Qlm M { get; set; }
-        public Action<Qlm> F { get; set; }
+        public bool IsAdd { get; set; }
+        public DynamicLinkRule Rule { get; set; }
+        public Action<DynamicLinkRule> Done { get; set; }
     }
 
     /// <summary>
     /// 正则测试参数
     /// </summary>
-    internal class Stp
+    internal class RegexTestArgs
     {
-        public string T { get; set; }
-        public string S { get; set; }
+        public string Title { get; set; }
+        public string Text { get; set; }
         /// <summary>
         /// 不区分大小写、多行模式、单行模式
         /// </summary>
-        public (bool A, bool B, bool C) P { get; set; }
-        public Func<string, string> Fun { get; set; }
+        public (bool A, bool B, bool C) Options { get; set; }
+        public Func<string, string> Replace { get; set; }
     }
 
     /// <summary>
     /// 文本差异
     /// </summary>
-    internal class Dfm
+    internal class DiffText
     {
-        public string A { get; set; }
-        public string B { get; set; }
+        public string Old { get; set; }
+        public string New { get; set; }
     }
 
-    internal static class Tnh
+    internal static class TreeBuilder
     {
         /// <summary>
         /// Tree nodes and page controls; null pages and groups left empty are skipped. A group
         /// node carries its first page's Name.
         /// </summary>
-        internal static void Generate(List<Nt> nodes, out TreeNode[] tns, out List<IUc> ucs)
+        internal static void Generate(List<TreeItem> nodes, out TreeNode[] tns, out List<IPage> ucs)
         {
             var list = new List<TreeNode>();
-            ucs = new List<IUc>();
+            ucs = new List<IPage>();
             foreach (var g in nodes)
             {
-                var pages = (g.Childs ?? new List<Nt>()).Where(p => p != null).ToList();
+                var pages = (g.Children ?? new List<TreeItem>()).Where(p => p != null).ToList();
                 if (pages.Count == 0) continue;
                 var gn = new TreeNode(g.Text) { Name = pages[0].Name };
                 foreach (var p in pages)
                 {
                     gn.Nodes.Add(new TreeNode(p.Text) { Name = p.Name });
-                    ucs.Add(p.Uc);
+                    ucs.Add(p.Page);
                 }
                 gn.Expand();
                 list.Add(gn);

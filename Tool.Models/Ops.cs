@@ -5,7 +5,7 @@ namespace Tool.Models
     /// <summary>
     /// 原文件
     /// </summary>
-    enum Dcf
+    enum OriginalFile
     {
         [Description("保留原文件")]
         A0 = 0,
@@ -16,7 +16,7 @@ namespace Tool.Models
     /// <summary>
     /// 原JS
     /// </summary>
-    enum Ccf
+    enum OriginalJs
     {
         [Description("保留原JS")]
         A0 = 0,
@@ -27,7 +27,7 @@ namespace Tool.Models
     /// <summary>
     /// 数量; each member's numeric value equals its Description text.
     /// </summary>
-    enum Rnb
+    enum Quantity
     {
         [Description("1")]
         A1 = 1,
@@ -44,7 +44,7 @@ namespace Tool.Models
     /// <summary>
     /// 验证
     /// </summary>
-    enum Lge
+    enum Verification
     {
         [Description("不验证")]
         A0 = 0,
@@ -55,7 +55,7 @@ namespace Tool.Models
     /// <summary>
     /// 匹配类别
     /// </summary>
-    enum Ele
+    enum MatchKind
     {
         d1 = 1,
         d2,

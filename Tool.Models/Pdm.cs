@@ -8,19 +8,19 @@ namespace Tool.Models
     /// <summary>
     /// 页面收集结果
     /// </summary>
-    internal class D1
+    internal class PageResources
     {
-        public List<D8> A1 { get; set; } = new List<D8>();
-        public List<D10> A2 { get; set; } = new List<D10>();
-        public List<D16> A4 { get; set; } = new List<D16>();
-        public List<D14> A6 { get; set; } = new List<D14>();
-        public List<D20A> A16 { get; set; } = new List<D20A>();
+        public List<Link> Links { get; set; } = new List<Link>();
+        public List<Script> Scripts { get; set; } = new List<Script>();
+        public List<Picture> Pictures { get; set; } = new List<Picture>();
+        public List<Flash> Flashes { get; set; } = new List<Flash>();
+        public List<FileLink> Files { get; set; } = new List<FileLink>();
     }
 
     /// <summary>
     /// 页面
     /// </summary>
-    internal class D3
+    internal class Page
     {
         public HtmlDocument Doc { get; set; }
         public string Html { get; set; }
@@ -33,7 +33,7 @@ namespace Tool.Models
     /// <summary>
     /// 选择器
     /// </summary>
-    internal class D4
+    internal class TagSelector
     {
         public string Selector { get; set; }
         public string Attribute { get; set; }
@@ -42,19 +42,19 @@ namespace Tool.Models
     /// <summary>
     /// 动态链接选择器
     /// </summary>
-    internal class D4I
+    internal class DynamicLinkSelector
     {
         public string Selector { get; set; }
         public string Attribute { get; set; }
         public string Pre { get; set; }
         public string End { get; set; }
-        public List<KeyValue> Rpe { get; set; }
+        public List<KeyValue> Replaces { get; set; }
     }
 
     /// <summary>
     /// CSS
     /// </summary>
-    internal class D5
+    internal class CssSource
     {
         public Guid Guid { get; set; }
         public string Url { get; set; }
@@ -65,7 +65,7 @@ namespace Tool.Models
     /// <summary>
     /// 超链接
     /// </summary>
-    internal class D7
+    internal class HyperLink
     {
         public Guid PageHyperLinkGuid { get; set; }
         public Guid PageGuid { get; set; }
@@ -82,7 +82,7 @@ namespace Tool.Models
     /// <summary>
     /// 链接
     /// </summary>
-    internal class D8
+    internal class Link
     {
         public Guid LinkGuid { get; set; }
         public Guid PageGuid { get; set; }
@@ -99,7 +99,7 @@ namespace Tool.Models
     /// <summary>
     /// 脚本
     /// </summary>
-    internal class D10
+    internal class Script
     {
         public Guid ScriptGuid { get; set; }
         public Guid PageGuid { get; set; }
@@ -115,7 +115,7 @@ namespace Tool.Models
     /// <summary>
     /// Flash
     /// </summary>
-    internal class D14
+    internal class Flash
     {
         public Guid FlashGuid { get; set; }
         public Guid PageGuid { get; set; }
@@ -128,7 +128,7 @@ namespace Tool.Models
     /// <summary>
     /// 图片
     /// </summary>
-    internal class D16
+    internal class Picture
     {
         public Guid PictureGuid { get; set; }
         public Guid PageGuid { get; set; }
@@ -136,13 +136,13 @@ namespace Tool.Models
         public string PictureHref { get; set; }
         public string PictureUrl { get; set; }
         public HtmlAttribute HtmlAttribute { get; set; }
-        public int PicutureType { get; set; }
+        public int PictureType { get; set; }
     }
 
     /// <summary>
     /// 文件
     /// </summary>
-    internal class D20A
+    internal class FileLink
     {
         public Guid FileGuid { get; set; }
         public Guid PageGuid { get; set; }

@@ -34,7 +34,7 @@ namespace Tool.Models
     /// <summary>
     /// 动态链接规则
     /// </summary>
-    internal class Qlm
+    internal class DynamicLinkRule
     {
         public Guid Id { get; set; }
         /// <summary>查询标签</summary>

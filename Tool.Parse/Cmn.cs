@@ -9,66 +9,66 @@ namespace Tool.Common
     /// <summary>
     /// 环境与收集规则
     /// </summary>
-    internal static class E
+    internal static class Env
     {
         /// <summary>
         /// 程序目录（以分隔符结尾）
         /// </summary>
-        internal static readonly string D5 = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+        internal static readonly string AppDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
 
         /// <summary>
         /// 超链接选择器
         /// </summary>
-        internal static List<D4> B3 { get; } = new List<D4>
+        internal static List<TagSelector> HyperLinkSelectors { get; } = new List<TagSelector>
         {
-            new D4 { Selector = "a", Attribute = Go.Gp },
-            new D4 { Selector = "area", Attribute = Go.Gp },
-            new D4 { Selector = Ss.Xw, Attribute = Go.Wh }
+            new TagSelector { Selector = "a", Attribute = Go.Gp },
+            new TagSelector { Selector = "area", Attribute = Go.Gp },
+            new TagSelector { Selector = Ss.Xw, Attribute = Go.Wh }
         };
 
         /// <summary>
         /// 图片选择器
         /// </summary>
-        internal static List<D4> B4 { get; } = new List<D4> { new D4 { Selector = "img", Attribute = Go.Wh } };
+        internal static List<TagSelector> PictureSelectors { get; } = new List<TagSelector> { new TagSelector { Selector = "img", Attribute = Go.Wh } };
 
         /// <summary>
         /// SRCSET选择器
         /// </summary>
-        internal static List<D4> B5 { get; } = new List<D4>
+        internal static List<TagSelector> SrcsetSelectors { get; } = new List<TagSelector>
         {
-            new D4 { Selector = "img", Attribute = "srcset" },
-            new D4 { Selector = "source", Attribute = "srcset" }
+            new TagSelector { Selector = "img", Attribute = "srcset" },
+            new TagSelector { Selector = "source", Attribute = "srcset" }
         };
 
         /// <summary>
         /// 脚本选择器
         /// </summary>
-        internal static List<D4> C1 { get; } = new List<D4> { new D4 { Selector = "script", Attribute = Go.Wh } };
+        internal static List<TagSelector> ScriptSelectors { get; } = new List<TagSelector> { new TagSelector { Selector = "script", Attribute = Go.Wh } };
 
         /// <summary>
         /// 跳过的链接前缀
         /// </summary>
-        internal static List<string> G4 { get; } = new List<string> { "javascript:", "mailto:", "tel:", "#", "data:" };
+        internal static List<string> SkippedPrefixes { get; } = new List<string> { "javascript:", "mailto:", "tel:", "#", "data:" };
 
         /// <summary>
         /// 预加载rel值
         /// </summary>
-        internal static List<string> G7 { get; } = new List<string> { "preload", "prefetch" };
+        internal static List<string> PreloadRels { get; } = new List<string> { "preload", "prefetch" };
 
         /// <summary>
         /// 排除
         /// </summary>
-        internal static List<string> E5 { get; } = new List<string>();
+        internal static List<string> Excludes { get; } = new List<string>();
 
         /// <summary>
         /// 包含
         /// </summary>
-        internal static List<string> A2 { get; } = new List<string>();
+        internal static List<string> Includes { get; } = new List<string>();
 
         /// <summary>
         /// 图片排除
         /// </summary>
-        internal static List<string> A3 { get; } = new List<string>();
+        internal static List<string> PictureExcludes { get; } = new List<string>();
     }
 
     internal static class Go
@@ -156,14 +156,14 @@ namespace Tool.Common
     /// <summary>
     /// 当前运行数据
     /// </summary>
-    internal static class Ind
+    internal static class Current
     {
-        internal static Ssm C { get; set; } = new Ssm();
+        internal static Ssm Settings { get; set; } = new Ssm();
 
         /// <summary>
         /// 自定义UA
         /// </summary>
-        internal static List<KeyValue> Ua { get; set; }
+        internal static List<KeyValue> UserAgents { get; set; }
 
         /// <summary>
         /// 当前站点主机名

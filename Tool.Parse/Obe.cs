@@ -27,7 +27,7 @@ namespace Tool.Common
         /// <summary>
         /// The absolute URL, or null for blank or unresolvable input.
         /// </summary>
-        internal static string Tru(Uri baseUri, string value)
+        internal static string ToAbsoluteUrl(Uri baseUri, string value)
         {
             return TryParseUri(baseUri, value, out Uri uri) ? uri.AbsoluteUri : null;
         }
@@ -35,7 +35,7 @@ namespace Tool.Common
         /// <summary>
         /// True when QuerySelectorAll accepts the selector.
         /// </summary>
-        internal static bool Iqo(string selector)
+        internal static bool IsSelector(string selector)
         {
             try
             {
@@ -54,24 +54,24 @@ namespace Tool.Common
         internal static bool Hm(Mem mem) => Hrs.C;
     }
 
-    internal static class Sxt
+    internal static class StringExtensions
     {
         /// <summary>
         /// A raw match without its quotes and \/ escapes.
         /// </summary>
-        internal static string Es(this string s) => s.Trim().Trim('"', '\'').Replace("\\/", "/");
+        internal static string Unquote(this string s) => s.Trim().Trim('"', '\'').Replace("\\/", "/");
 
-        internal static bool IsMl(this string s) => s != null && s.Trim().IsStartsWith("data:");
+        internal static bool IsDataUrl(this string s) => s != null && s.Trim().IsStartsWith("data:");
 
-        internal static bool Efd(this string s) => !s.IsWhiteSpace() && !s.Trim().IsStartsWith("javascript:");
+        internal static bool IsUsableUrl(this string s) => !s.IsWhiteSpace() && !s.Trim().IsStartsWith("javascript:");
 
         internal static bool IsDomainUrl(this string url)
-            => Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && uri.Host.IsEqual(Ind.Host);
+            => Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && uri.Host.IsEqual(Current.Host);
 
         internal static bool IsFileByUrl(this string url)
         {
             string path = Uri.TryCreate(url, UriKind.Absolute, out Uri uri) ? uri.AbsolutePath : url;
-            return Tol.Fl.Any(p => path.EndsWith("." + p, StringComparison.OrdinalIgnoreCase));
+            return RawPatterns.FileExtensions.Any(p => path.EndsWith("." + p, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace Tool.Common
         /// </summary>
         internal static void Log(this string text)
         {
-            string path = (E.D5 + Ea.Ft + "/" + DateTime.Now.ToString("yyyyMMdd") + ".log").CreateDirByFilePath();
+            string path = (Env.AppDir + Ea.Ft + "/" + DateTime.Now.ToString("yyyyMMdd") + ".log").CreateDirByFilePath();
             File.AppendAllText(path, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {text}{Environment.NewLine}");
         }
     }
@@ -87,48 +87,48 @@ namespace Tool.Common
     /// <summary>
     /// 原文匹配规则
     /// </summary>
-    internal static class Tol
+    internal static class RawPatterns
     {
         /// <summary>
         /// 文件扩展名
         /// </summary>
-        internal static readonly string[] Fl = { "zip", "rar", "7z", "gz", "tar", "pdf", "doc", "docx", "xls", "xlsx", "ppt", "pptx", "exe", "msi", "apk", "mp3", "mp4", "avi", "wmv" };
+        internal static readonly string[] FileExtensions = { "zip", "rar", "7z", "gz", "tar", "pdf", "doc", "docx", "xls", "xlsx", "ppt", "pptx", "exe", "msi", "apk", "mp3", "mp4", "avi", "wmv" };
 
-        internal static readonly string Ga = P("html?|shtml|php|aspx?|jsp");
-        internal static readonly string Gb = P("js");
-        internal static readonly string Gc = P("css");
-        internal static readonly string Gd = P("jpe?g|png|gif|webp|svg|bmp|ico");
-        internal static readonly string Ge = P(string.Join("|", Fl));
+        internal static readonly string HyperLink = Pattern("html?|shtml|php|aspx?|jsp");
+        internal static readonly string Script = Pattern("js");
+        internal static readonly string Css = Pattern("css");
+        internal static readonly string Picture = Pattern("jpe?g|png|gif|webp|svg|bmp|ico");
+        internal static readonly string File = Pattern(string.Join("|", FileExtensions));
 
         /// <summary>
         /// A quoted address ending in one of the extensions, with an optional query.
         /// </summary>
-        private static string P(string ext) => @"([""'])[^""'\s<>()]*?\.(?:" + ext + @")(?:\?[^""'\s<>]*)?\1";
+        private static string Pattern(string ext) => @"([""'])[^""'\s<>()]*?\.(?:" + ext + @")(?:\?[^""'\s<>]*)?\1";
     }
 
-    internal static class Hlh
+    internal static class RawMatch
     {
         /// <summary>
         /// The distinct raw matches of the pattern.
         /// </summary>
-        internal static List<string> A(string html, string pattern, Ele kind)
+        internal static List<string> Find(string html, string pattern, MatchKind kind)
         {
             return Regex.Matches(html ?? "", pattern, RegexOptions.IgnoreCase).Cast<Match>().Select(m => m.Value).Distinct().ToList();
         }
     }
 
-    internal static class Mlk
+    internal static class UrlCheck
     {
-        internal static bool B(string url)
+        internal static bool IsHttp(string url)
             => Uri.TryCreate(url, UriKind.Absolute, out Uri uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
     }
 
-    internal static class Aog
+    internal static class Fragment
     {
         /// <summary>
         /// The URL without its #fragment; where one was cut, real gets the whole URL.
         /// </summary>
-        internal static string B(string url, ref string real)
+        internal static string Cut(string url, ref string real)
         {
             int i = url.IndexOf('#');
             if (i < 0)
@@ -143,16 +143,16 @@ namespace Tool.Common
     /// <summary>
     /// 注释
     /// </summary>
-    internal static class Fhe
+    internal static class Comments
     {
         internal static List<HtmlNode> GetComments(HtmlDocument doc)
             => doc.DocumentNode.Descendants().Where(n => n.NodeType == HtmlNodeType.Comment).ToList();
 
-        internal static List<string> GetCommentScriptSrc(string text) => Av(text, "script", Go.Wh);
+        internal static List<string> GetCommentScriptSrc(string text) => AttributeValues(text, "script", Go.Wh);
 
-        internal static List<string> GetCommentLinkHref(string text) => Av(text, Cx.Mv, Go.Gp);
+        internal static List<string> GetCommentLinkHref(string text) => AttributeValues(text, Cx.Mv, Go.Gp);
 
-        private static List<string> Av(string text, string tag, string attr)
+        private static List<string> AttributeValues(string text, string tag, string attr)
         {
             var doc = new HtmlDocument();
             doc.LoadHtml(Regex.Replace(text ?? "", @"^\s*<!--|-->\s*$", ""));
@@ -160,7 +160,7 @@ namespace Tool.Common
         }
     }
 
-    internal static class Pen
+    internal static class CssParser
     {
         /// <summary>
         /// ExCSS parse; false where it fails.
@@ -183,34 +183,34 @@ namespace Tool.Common
     /// <summary>
     /// CSS收集参数
     /// </summary>
-    internal class Cdp
+    internal class CssOptions
     {
     }
 
     /// <summary>
     /// CSS引用
     /// </summary>
-    internal static class Chd
+    internal static class CssReferences
     {
         private static readonly Regex Url = new Regex(@"url\(\s*([""']?)(.*?)\1\s*\)", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// Adds each url(...) of the sheet as a picture and each @import as a link, resolved
-        /// against D5.Uri.
+        /// against CssSource.Uri.
         /// </summary>
-        internal static void Gu(Stylesheet sheet, D5 data, ref D1 dataModel, Cdp pm)
+        internal static void Collect(Stylesheet sheet, CssSource data, ref PageResources dataModel, CssOptions pm)
         {
-            Gu((IStylesheetNode)sheet, data, dataModel);
+            Collect((IStylesheetNode)sheet, data, dataModel);
         }
 
-        private static void Gu(IStylesheetNode node, D5 data, D1 dataModel)
+        private static void Collect(IStylesheetNode node, CssSource data, PageResources dataModel)
         {
             if (node is IImportRule import)
             {
-                string toUrl = Obe.Tru(data.Uri, import.Href);
+                string toUrl = Obe.ToAbsoluteUrl(data.Uri, import.Href);
                 if (toUrl != null)
                 {
-                    dataModel.A1.Add(new D8 { LinkGuid = Guid.NewGuid(), PageGuid = data.Guid, PageUrl = data.Url, LinkHref = import.Href, LinkUrl = toUrl, LinkType = 4 });
+                    dataModel.Links.Add(new Link { LinkGuid = Guid.NewGuid(), PageGuid = data.Guid, PageUrl = data.Url, LinkHref = import.Href, LinkUrl = toUrl, LinkType = 4 });
                 }
             }
             else if (node is IProperty property && property.Value != null)
@@ -218,16 +218,16 @@ namespace Tool.Common
                 foreach (Match m in Url.Matches(property.Value))
                 {
                     string href = m.Groups[2].Value;
-                    string toUrl = href.IsMl() ? null : Obe.Tru(data.Uri, href);
+                    string toUrl = href.IsDataUrl() ? null : Obe.ToAbsoluteUrl(data.Uri, href);
                     if (toUrl != null)
                     {
-                        dataModel.A4.Add(new D16 { PictureGuid = Guid.NewGuid(), PageGuid = data.Guid, PageUrl = data.Url, PictureHref = href, PictureUrl = toUrl, PicutureType = 4 });
+                        dataModel.Pictures.Add(new Picture { PictureGuid = Guid.NewGuid(), PageGuid = data.Guid, PageUrl = data.Url, PictureHref = href, PictureUrl = toUrl, PictureType = 4 });
                     }
                 }
             }
             foreach (IStylesheetNode child in node.Children)
             {
-                Gu(child, data, dataModel);
+                Collect(child, data, dataModel);
             }
         }
     }
@@ -235,29 +235,29 @@ namespace Tool.Common
     /// <summary>
     /// 动态链接规则
     /// </summary>
-    internal static class Qlk
+    internal static class DynamicLinkRules
     {
         /// <summary>
-        /// The Sql page's rules (Ind.C.C12) as selectors; null where there are none.
+        /// The DynamicLinkPage's rules (Current.Settings.C12) as selectors; null where there are none.
         /// </summary>
-        internal static List<D4I> B
+        internal static List<DynamicLinkSelector> Selectors
         {
             get
             {
-                string json = Ind.C?.C12;
-                List<Qlm> rules = json.HasValue() ? json.ToDeserialize<List<Qlm>>() : null;
+                string json = Current.Settings?.C12;
+                List<DynamicLinkRule> rules = json.HasValue() ? json.ToDeserialize<List<DynamicLinkRule>>() : null;
                 if (!rules.HasRow())
                 {
                     return null;
                 }
-                return rules.Select(p => new D4I { Selector = p.A, Attribute = p.B, Pre = p.C, End = p.D, Rpe = Rp(p.E, p.F) }).ToList();
+                return rules.Select(p => new DynamicLinkSelector { Selector = p.A, Attribute = p.B, Pre = p.C, End = p.D, Replaces = ReplacePairs(p.E, p.F) }).ToList();
             }
         }
 
         /// <summary>
         /// E and F split on | and paired by position; none where E is blank.
         /// </summary>
-        private static List<KeyValue> Rp(string e, string f)
+        private static List<KeyValue> ReplacePairs(string e, string f)
         {
             if (e.IsWhiteSpace())
             {

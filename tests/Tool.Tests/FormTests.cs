@@ -15,12 +15,12 @@ namespace Tool.Tests
 {
     public class FormTests
     {
-        private static readonly string Setting = E.D5 + Wa.Jj;
+        private static readonly string Setting = Env.AppDir + Wa.Jj;
         private static readonly string Stored = Setting + "/Ssm.json";
 
-        private static Stg OpenStg()
+        private static Settings OpenStg()
         {
-            var stg = new Stg();
+            var stg = new Settings();
             stg.Show();
             return stg;
         }
@@ -44,7 +44,7 @@ namespace Tool.Tests
 
                 var sqlNode = tv.Nodes[1].Nodes[2];
                 Click(tv, sqlNode);
-                Assert.True(Ui.Find<Control>(stg, "Sql").Visible);
+                Assert.True(Ui.Find<Control>(stg, "DynamicLinkPage").Visible);
                 Assert.False(Ui.Find<Control>(stg, "Dft").Visible);
                 Click(tv, tv.Nodes[2]);
                 Assert.True(Ui.Find<Control>(stg, "Msl").Visible);
@@ -56,7 +56,7 @@ namespace Tool.Tests
                 stg.Close();
 
                 stg = OpenStg();
-                Assert.Equal("Sql", Ui.Find<TreeView>(stg, "tv").SelectedNode.Name);
+                Assert.Equal("DynamicLinkPage", Ui.Find<TreeView>(stg, "tv").SelectedNode.Name);
             });
         }
 
@@ -70,7 +70,7 @@ namespace Tool.Tests
                 var page = Ui.Find<UserControl>(stg, "Mfs");
                 var tbx = new TextBox { Name = "x", Text = "bad" };
                 page.Controls.Add(tbx);
-                ((IUc)page).Sdv = (t, m) => new Rcm { Ok = false, Msg = "错误", Tbx = tbx };
+                ((IPage)page).GetData = (t, m) => new SaveResult { Ok = false, Msg = "错误", Tbx = tbx };
 
                 var seen = Ui.Answer(true, () => Ui.Find<Button>(stg, "btnOk").PerformClick());
                 Assert.Equal(new[] { "错误" }, seen);
@@ -83,17 +83,17 @@ namespace Tool.Tests
         [Fact]
         public void ResetStoresDefaultsAndReloadsPages()
         {
-            new ScDa<Ssm>().Upone(new Ssm { J1 = 4, C12 = new List<Qlm> { new Qlm { Id = Guid.NewGuid(), A = "a", B = "href" } }.ToSerialize() });
+            new SettingDa<Ssm>().Save(new Ssm { J1 = 4, C12 = new List<DynamicLinkRule> { new DynamicLinkRule { Id = Guid.NewGuid(), A = "a", B = "href" } }.ToSerialize() });
             Ui.Run(() =>
             {
                 var stg = OpenStg();
-                Assert.Equal(4, Ind.C.J1);
+                Assert.Equal(4, Current.Settings.J1);
                 Assert.Equal(1, Ui.Find<DataGridView>(stg, "gv").Rows.Count);
                 var seen = Ui.Answer(true, () => Ui.Call(stg, "lblReset_LinkClicked", null, null));
                 Assert.Equal(new[] { Tg.Jc }, seen);
                 Assert.Equal(0, Ui.Find<DataGridView>(stg, "gv").Rows.Count);
-                Assert.Equal(0, Ind.C.J1);
-                Assert.Null(new ScDa<Ssm>().Get().C12);
+                Assert.Equal(0, Current.Settings.J1);
+                Assert.Null(new SettingDa<Ssm>().Get().C12);
             });
         }
 
@@ -103,10 +103,10 @@ namespace Tool.Tests
             Ui.Run(() =>
             {
                 var form = new Form { Size = new System.Drawing.Size(800, 700) };
-                var sql = new Sql();
+                var sql = new DynamicLinkPage();
                 form.Controls.Add(sql);
                 form.Show();
-                sql.Gdv(sql, new Ssm(), true);
+                sql.BindData(sql, new Ssm(), true);
                 var gv = Ui.Find<DataGridView>(sql, "gv");
                 TextBox A = Ui.Find<TextBox>(sql, "tbxA"), B = Ui.Find<TextBox>(sql, "tbxB"), E = Ui.Find<TextBox>(sql, "tbxE"), F = Ui.Find<TextBox>(sql, "tbxF");
                 Button add = Ui.Find<Button>(sql, "btnAdd"), save = Ui.Find<Button>(sql, "btnSave"), clear = Ui.Find<Button>(sql, "btnClear");
@@ -136,14 +136,14 @@ namespace Tool.Tests
                 B.Text = "href";
                 Assert.Equal(new[] { So.Pv }, Ui.Answer(true, () => save.PerformClick()));
                 var m = new Ssm();
-                sql.Sdv(sql, m);
-                Assert.Equal("data-f", m.C12.ToDeserialize<List<Qlm>>()[0].B);
+                sql.GetData(sql, m);
+                Assert.Equal("data-f", m.C12.ToDeserialize<List<DynamicLinkRule>>()[0].B);
                 A.Text = "div";
                 save.PerformClick();
                 Assert.Equal("href", gv.Rows[0].Cells["B"].Value);
 
-                Assert.True(sql.Sdv(sql, m).Ok);
-                var rule = Assert.Single(m.C12.ToDeserialize<List<Qlm>>());
+                Assert.True(sql.GetData(sql, m).Ok);
+                var rule = Assert.Single(m.C12.ToDeserialize<List<DynamicLinkRule>>());
                 Assert.Equal(new[] { "div", "href", "a|b", "x|y" }, new[] { rule.A, rule.B, rule.E, rule.F });
 
                 Ui.Call(gv, "OnCellClick", new DataGridViewCellEventArgs(gv.Columns["Delete"].Index, 0));
@@ -157,12 +157,12 @@ namespace Tool.Tests
                 Assert.Equal(1, gv.Rows.Count);
                 Assert.Equal(new[] { Srs.Nu }, Ui.Answer(true, () => clear.PerformClick()));
                 Assert.Equal(0, gv.Rows.Count);
-                sql.Sdv(sql, m);
+                sql.GetData(sql, m);
                 Assert.Null(m.C12);
 
                 // A second load leaves one handler, so Delete removes one rule.
-                m.C12 = new List<Qlm> { new Qlm { Id = Guid.NewGuid(), A = "a", B = "href" }, new Qlm { Id = Guid.NewGuid(), A = "img", B = "src" } }.ToSerialize();
-                sql.Gdv(sql, m, true);
+                m.C12 = new List<DynamicLinkRule> { new DynamicLinkRule { Id = Guid.NewGuid(), A = "a", B = "href" }, new DynamicLinkRule { Id = Guid.NewGuid(), A = "img", B = "src" } }.ToSerialize();
+                sql.BindData(sql, m, true);
                 Ui.Call(gv, "OnCellClick", new DataGridViewCellEventArgs(gv.Columns["Delete"].Index, 0));
                 Assert.Equal("img", Assert.Single(gv.Rows.Cast<DataGridViewRow>()).Cells["A"].Value);
             });
@@ -171,13 +171,13 @@ namespace Tool.Tests
         [Fact]
         public void ClearCacheRemovesTickedFolders()
         {
-            string root = E.D5, wv = string.Format(So.Ck, root);
+            string root = Env.AppDir, wv = string.Format(So.Ck, root);
             foreach (var d in new[] { Ea.Ft + "/a", Wa.Bx + "/x/y", Wa.Bx + "/z", Wa.Jj + "/s", Wa.Uw + "/site1" }) Directory.CreateDirectory(root + d);
             Directory.CreateDirectory(wv + "/w");
             File.WriteAllText(root + Wa.Jj + "/Ssm.json", "{}");
             Ui.Run(() =>
             {
-                var crd = new Crd();
+                var crd = new ClearCache();
                 crd.Show();
                 var web = Ui.Find<CheckBox>(crd, "cbWebSite");
                 Assert.Equal(new[] { So.Mg }, Ui.Answer(false, () => web.Checked = true));
@@ -205,11 +205,11 @@ namespace Tool.Tests
         [Fact]
         public void RegexTestAndDiff()
         {
-            string dir = string.Format(Fs.Bq, E.D5);
+            string dir = string.Format(Fs.Bq, Env.AppDir);
             dir.DeleteDirectory(true);
             Ui.Run(() =>
             {
-                var srt = new Srt(new Stp { T = @"(\d+)", S = "a1", Fun = t => Regex.Replace(t, @"(\d+)", "[$1]") });
+                var srt = new RegexTest(new RegexTestArgs { Title = @"(\d+)", Text = "a1", Replace = t => Regex.Replace(t, @"(\d+)", "[$1]") });
                 srt.Show();
                 Assert.Equal(@"(\d+)", srt.Text);
                 TextBox a = Ui.Find<TextBox>(srt, "tbxA"), b = Ui.Find<TextBox>(srt, "tbxB");
@@ -239,11 +239,11 @@ namespace Tool.Tests
                 var owner = new Form();
                 owner.Show();
                 string ran = null;
-                Assert.Equal(new[] { "确定？" }, Ui.Answer(true, () => Oet.Confirm(owner, "确定？", () => ran = "yes", () => ran = "no")));
+                Assert.Equal(new[] { "确定？" }, Ui.Answer(true, () => FormHelper.Confirm(owner, "确定？", () => ran = "yes", () => ran = "no")));
                 Assert.Equal("yes", ran);
                 // The no action runs while the dialog is still shown, as the yes action does.
                 bool shown = false;
-                Ui.Answer(false, () => Oet.Confirm(owner, "确定？", () => ran = "yes", () => { ran = "no"; shown = Application.OpenForms.OfType<Cmb>().Any(f => f.Visible); }));
+                Ui.Answer(false, () => FormHelper.Confirm(owner, "确定？", () => ran = "yes", () => { ran = "no"; shown = Application.OpenForms.OfType<ConfirmBox>().Any(f => f.Visible); }));
                 Assert.Equal("no", ran);
                 Assert.True(shown);
 
@@ -252,7 +252,7 @@ namespace Tool.Tests
                 owner.Message<Form>("提示", 300);
                 owner.Success<Form>("成功", 300);
                 Assert.InRange(sw.ElapsedMilliseconds, 550, 5000);
-                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Dlb);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is NoticeBox);
             });
         }
 
@@ -267,7 +267,7 @@ namespace Tool.Tests
                 form.Controls.Add(cb);
                 form.Show();
 
-                cb.SetCb(tb);
+                cb.SetUserAgent(tb);
                 Assert.Equal(Tool.Handler.Mts.Ua, tb.Text);
                 Assert.Equal(Tool.Handler.Mts.Ua, cb.SelectedValue);
                 Assert.Equal(3, cb.Items.Count);
@@ -275,12 +275,12 @@ namespace Tool.Tests
                 Assert.Equal(1, cb.SelectedIndex);
                 cb.SetFt();
                 Assert.Equal(Tool.Handler.Inh.Same, cb.SelectedValue);
-                cb.SetDoc();
+                cb.SetOriginalFile();
                 Assert.Equal("保留原文件", cb.Text);
                 Assert.Equal("0", cb.SelectedValue);
-                cb.SetNum(2);
+                cb.SetQuantity(2);
                 Assert.Equal("3", cb.SelectedValue);
-                cb.SetYz();
+                cb.SetVerification();
                 Assert.Equal(2, cb.Items.Count);
                 cb.SetBat();
                 Assert.Equal(Tool.Handler.Bt.Bat0, cb.SelectedValue);
@@ -293,7 +293,7 @@ namespace Tool.Tests
         [Fact]
         public void ParseCommandPrintsAddressesWithRules()
         {
-            Ind.C = new Ssm { C12 = new List<Qlm> { new Qlm { Id = Guid.NewGuid(), A = "div", B = "data-f", C = "/dl/" } }.ToSerialize() };
+            Current.Settings = new Ssm { C12 = new List<DynamicLinkRule> { new DynamicLinkRule { Id = Guid.NewGuid(), A = "div", B = "data-f", C = "/dl/" } }.ToSerialize() };
             var old = Console.Out;
             var w = new StringWriter();
             Console.SetOut(w);
@@ -304,23 +304,23 @@ namespace Tool.Tests
             finally
             {
                 Console.SetOut(old);
-                Ind.C = new Ssm();
+                Current.Settings = new Ssm();
             }
             var lines = w.ToString().Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Contains("picture\thttp://site.com/d/a.png", lines);
             Assert.Contains("script\thttp://site.com/d/s.js", lines);
             Assert.Contains("file\thttp://site.com/dl/r.zip", lines);
-            Assert.Equal("site.com", Ind.Host);
+            Assert.Equal("site.com", Current.Host);
         }
 
         [Fact]
         public void TreeSkipsNullPagesAndEmptyGroups()
         {
-            var p = new Nt { Name = "B", Text = "b", Uc = new Dft() };
-            Tnh.Generate(new List<Nt>
+            var p = new TreeItem { Name = "B", Text = "b", Page = new Dft() };
+            TreeBuilder.Generate(new List<TreeItem>
             {
-                new Nt { Text = "g1", Childs = new List<Nt> { null, p, new Nt { Name = "C", Text = "c", Uc = new Crh() } } },
-                new Nt { Text = "g2", Childs = new List<Nt> { null } }
+                new TreeItem { Text = "g1", Children = new List<TreeItem> { null, p, new TreeItem { Name = "C", Text = "c", Page = new Crh() } } },
+                new TreeItem { Text = "g2", Children = new List<TreeItem> { null } }
             }, out var tns, out var ucs);
             var g = Assert.Single(tns);
             Assert.Equal("B", g.Name);
@@ -331,7 +331,7 @@ namespace Tool.Tests
         [Fact]
         public void DeleteDirectoryKeepsTheFolderWhenAsked()
         {
-            string dir = E.D5 + "del-test";
+            string dir = Env.AppDir + "del-test";
             Directory.CreateDirectory(dir + "/a/b");
             File.WriteAllText(dir + "/f.txt", "x");
             Assert.True(dir.DeleteDirectory(false));
@@ -345,16 +345,16 @@ namespace Tool.Tests
         [Fact]
         public void LastPageTokenIsSignedAndABadFileIsIgnored()
         {
-            var token = Thr.GetToken(new KeyValue<int, int> { Key = 2, Value = 1 }, Tw.Na);
-            var back = Thr.GetModel<KeyValue<int, int>>(token, Tw.Na);
+            var token = SignedToken.GetToken(new KeyValue<int, int> { Key = 2, Value = 1 }, Tw.Na);
+            var back = SignedToken.GetModel<KeyValue<int, int>>(token, Tw.Na);
             Assert.Equal(2, back.Key);
             Assert.Equal(1, back.Value);
-            Assert.Null(Thr.GetModel<KeyValue<int, int>>(token, "other"));
-            Assert.Null(Thr.GetModel<KeyValue<int, int>>("garbage", Tw.Na));
+            Assert.Null(SignedToken.GetModel<KeyValue<int, int>>(token, "other"));
+            Assert.Null(SignedToken.GetModel<KeyValue<int, int>>("garbage", Tw.Na));
 
-            File.WriteAllText(string.Format(Tw.Fg, E.D5).CreateDirByFilePath(), "garbage");
+            File.WriteAllText(string.Format(Tw.Fg, Env.AppDir).CreateDirByFilePath(), "garbage");
             Ui.Run(() => Assert.Equal("Dft", Ui.Find<TreeView>(OpenStg(), "tv").SelectedNode.Name));
-            File.WriteAllText(string.Format(Tw.Fg, E.D5), Thr.GetToken(new KeyValue<int, int> { Key = 99, Value = 0 }, Tw.Na));
+            File.WriteAllText(string.Format(Tw.Fg, Env.AppDir), SignedToken.GetToken(new KeyValue<int, int> { Key = 99, Value = 0 }, Tw.Na));
             Ui.Run(() => Assert.Equal("Dft", Ui.Find<TreeView>(OpenStg(), "tv").SelectedNode.Name));
         }
     }

@@ -52,7 +52,7 @@ namespace Tool.Tests
         }
 
         /// <summary>
-        /// Runs act; each Dlb or Cmb that opens meanwhile has its text recorded, and is closed or
+        /// Runs act; each NoticeBox or ConfirmBox that opens meanwhile has its text recorded, and is closed or
         /// answered yes or no.
         /// </summary>
         internal static List<string> Answer(bool yes, Action act)
@@ -63,10 +63,10 @@ namespace Tool.Tests
             {
                 t.Tick += (s, e) =>
                 {
-                    foreach (var f in Application.OpenForms.Cast<Form>().Where(p => (p is Dlb || p is Cmb) && p.Visible && done.Add(p)).ToList())
+                    foreach (var f in Application.OpenForms.Cast<Form>().Where(p => (p is NoticeBox || p is ConfirmBox) && p.Visible && done.Add(p)).ToList())
                     {
                         seen.Add(Find<Label>(f, "lblMsg").Text);
-                        if (f is Dlb) f.Close();
+                        if (f is NoticeBox) f.Close();
                         else Find<Button>(f, yes ? "btnYes" : "btnNo").PerformClick();
                     }
                 };

@@ -10,7 +10,7 @@ using Tool.Models;
 
 namespace Tool.MainForm
 {
-    internal partial class Srt : BaseForm
+    internal partial class RegexTest : BaseForm
     {
         #region 本窗口中使用工具
 
@@ -18,16 +18,16 @@ namespace Tool.MainForm
         /// 根据当前要处理的数据，对结果进行处理
         /// </summary>
         /// <param name="pm">必要参数</param>
-        void Rcg(Stp pm)
+        void UpdateOutput(RegexTestArgs pm)
         {
             string inStr = tbxA.Text;
-            // Blank or whitespace-only input clears the output and never calls pm.Fun.
+            // Blank or whitespace-only input clears the output and never calls pm.Replace.
             if (inStr.IsWhiteSpace())
             {
                 tbxB.Text = "";
                 return;
             }
-            tbxB.Text = pm.Fun.Invoke(inStr);
+            tbxB.Text = pm.Replace.Invoke(inStr);
         }
 
         #endregion 本窗口中使用工具
@@ -35,29 +35,29 @@ namespace Tool.MainForm
         #region 基础重写
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-            => Oet.Esc(this, msg, keyData);
+            => FormHelper.Esc(this, msg, keyData);
 
         #endregion 基础重写
 
         #region 构造
 
-        internal Srt(Stp pm)
+        internal RegexTest(RegexTestArgs pm)
         {
             InitializeComponent();
-            this.Text = pm.T;
+            this.Text = pm.Title;
             tbxA.SelectAllText();
             tbxB.SelectAllText();
-            cbx1.Checked = pm.P.A;
-            cbx2.Checked = pm.P.B;
-            cbx3.Checked = pm.P.C;
+            cbx1.Checked = pm.Options.A;
+            cbx2.Checked = pm.Options.B;
+            cbx3.Checked = pm.Options.C;
 
-            // Subscribed before tbxA.Text is assigned, so loading pm.S fires Rcg and fills the
-            // output at once; swapping the order leaves tbxB empty until the user types.
+            // Subscribed before tbxA.Text is assigned, so loading pm.Text fires UpdateOutput and
+            // fills the output at once; swapping the order leaves tbxB empty until the user types.
             tbxA.TextChanged += (s, e) =>
             {
-                Rcg(pm);
+                UpdateOutput(pm);
             };
-            tbxA.Text = pm.S;
+            tbxA.Text = pm.Text;
 
             btnDiff.Click += (s, e) =>
            {
@@ -69,8 +69,8 @@ namespace Tool.MainForm
                    return;
                }
                string B = tbxB.Text;
-               string outDir = string.Format(Fs.Bq, E.D5);
-               string outFile = Cms.Gdf(new Dfm { A = A, B = B }, outDir);
+               string outDir = string.Format(Fs.Bq, Env.AppDir);
+               string outFile = DiffPage.Write(new DiffText { Old = A, New = B }, outDir);
                if (File.Exists(outFile))
                {
                    Process.Start(outFile);

@@ -6,7 +6,7 @@ namespace Tool.MainForm
     /// <summary>
     /// 窗口公共操作
     /// </summary>
-    internal static class Oet
+    internal static class FormHelper
     {
         private static readonly ToolTip Tt = new ToolTip();
 
@@ -25,7 +25,7 @@ namespace Tool.MainForm
         /// </summary>
         internal static void Confirm(IWin32Window owner, string msg, Action yes, Action no)
         {
-            using (var f = new Cmb(msg, yes, no))
+            using (var f = new ConfirmBox(msg, yes, no))
             {
                 f.ShowDialog(owner);
             }
@@ -36,11 +36,11 @@ namespace Tool.MainForm
         internal static void Success<T>(this T form, string msg, int ms) where T : Form => Show(form, msg, ms);
 
         /// <summary>
-        /// Shows the text in a Dlb that closes itself after ms.
+        /// Shows the text in a NoticeBox that closes itself after ms.
         /// </summary>
         private static void Show(Form owner, string msg, int ms)
         {
-            using (var d = new Dlb(msg))
+            using (var d = new NoticeBox(msg))
             using (var t = new Timer { Interval = ms })
             {
                 t.Tick += (s, e) => d.Close();

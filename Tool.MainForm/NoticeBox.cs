@@ -6,24 +6,24 @@ namespace Tool.MainForm {
     /// <summary>
     /// Warning notice with a single button that closes the form.
     /// </summary>
-    internal class Dlb : BaseForm {
+    internal class NoticeBox : BaseForm {
         private System.ComponentModel.IContainer components;
         private GroupBox gbx;
         private Button btnClose;
         private PictureBox pbx;
         private Label lblMsg;
 
-        public Dlb(string msg) {
+        public NoticeBox(string msg) {
             this.InitializeComponent();
             this.lblMsg.Text = msg;
             this.btnClose.Click += (s, e) => this.Close();
         }
         /// <summary>
-        /// Every command key goes to Oet.Esc and its result is returned. The base handler is never
-        /// called here.
+        /// Every command key goes to FormHelper.Esc and its result is returned. The base handler is
+        /// never called here.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
-            return Oet.Esc(this, msg, keyData);
+            return FormHelper.Esc(this, msg, keyData);
         }
 
         protected override void Dispose(bool disposing) {
@@ -34,7 +34,7 @@ namespace Tool.MainForm {
         }
 
         private void InitializeComponent() {
-            var resources = new System.ComponentModel.ComponentResourceManager(typeof(Dlb));
+            var resources = new System.ComponentModel.ComponentResourceManager(typeof(NoticeBox));
             this.gbx = new GroupBox();
             this.lblMsg = new Label();
             this.pbx = new PictureBox();
@@ -79,7 +79,7 @@ namespace Tool.MainForm {
             this.Margin = new Padding(3, 2, 3, 2);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Dlb";
+            this.Name = "NoticeBox";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "温馨提示";

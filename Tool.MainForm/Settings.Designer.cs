@@ -7,7 +7,7 @@ using Tool.Models;
 
 namespace Tool.MainForm
 {
-    partial class Stg
+    partial class Settings
     {
         /// <summary>
         /// 必需的设计器变量。
@@ -35,7 +35,7 @@ namespace Tool.MainForm
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Stg));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Settings));
             this.lblReset = new System.Windows.Forms.LinkLabel();
             this.btnOk = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
@@ -114,7 +114,7 @@ namespace Tool.MainForm
             this.panel2.Size = new System.Drawing.Size(876, 628);
             this.panel2.TabIndex = 11;
             // 
-            // Stg
+            // Settings
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(900, 680);
@@ -123,7 +123,7 @@ namespace Tool.MainForm
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Stg";
+            this.Name = "Settings";
             this.Opacity = 0.98D;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

@@ -14,33 +14,33 @@ namespace Tool.MainForm
     /// Combo box item whose bound value is a string; DisplayMember and ValueMember bind to these
     /// property names by text.
     /// </summary>
-    internal class Ci
+    internal class ComboItem
     {
         public string DisplayText { get; }
         public string RealValue { get; }
 
-        public Ci(string showText, string realVal)
+        public ComboItem(string showText, string realVal)
         {
             DisplayText = showText;
             RealValue = realVal;
         }
     }
     /// <summary>
-    /// Same as Ci but with an int value, used for enum-backed lists.
+    /// Same as ComboItem but with an int value, used for enum-backed lists.
     /// </summary>
-    internal class Cx
+    internal class ComboIntItem
     {
         public string DisplayText { get; }
         public int RealValue { get; }
 
-        public Cx(string showText, int realVal)
+        public ComboIntItem(string showText, int realVal)
         {
             DisplayText = showText;
             RealValue = realVal;
         }
     }
 
-    internal static class Cbe
+    internal static class ComboFill
     {
         /// <summary>
         /// Fills the box from the enum's value-to-description map: descriptions are shown and the
@@ -52,7 +52,7 @@ namespace Tool.MainForm
             var ar = new ArrayList();
             foreach (var pair in dict)
             {
-                ar.Add(new Cx(pair.Value, pair.Key));
+                ar.Add(new ComboIntItem(pair.Value, pair.Key));
             }
             
             // DisplayMember and ValueMember are set before DataSource so the binding uses the
@@ -96,7 +96,7 @@ namespace Tool.MainForm
             var ar = new ArrayList();
             foreach (var pair in dict)
             {
-                ar.Add(new Ci(pair.Key, pair.Value));
+                ar.Add(new ComboItem(pair.Key, pair.Value));
             }
 
             cb.DisplayMember = "DisplayText";
@@ -107,14 +107,14 @@ namespace Tool.MainForm
         /// <summary>
         /// UA
         /// </summary>
-        internal static void SetCb(this ComboBox cb,TextBox tb)
+        internal static void SetUserAgent(this ComboBox cb,TextBox tb)
         {
             // Also writes the default UA into the text box, regardless of which entry is selected
             // later.
             var a = Mts.Ua; tb.Text = a;
 
             var dict = new Dictionary<string, string> { { "电脑Chrome", a }, { "手机Chrome", "Mozilla/5.0 (iPhone; CPU iPhone OS 13_2_3 like Mac OS X) AppleWebKit/605.1.15 (KHTML, like Gecko) Version/13.0.3 Mobile/15E148 Safari/604.1" } };
-            var custom = Ind.Ua;
+            var custom = Current.UserAgents;
 
             if (custom != null && custom.Count > 0)
             {
@@ -145,27 +145,27 @@ namespace Tool.MainForm
         /// <summary>
         /// 原文件
         /// </summary>
-        internal static void SetDoc(this ComboBox cb)
+        internal static void SetOriginalFile(this ComboBox cb)
         {
             // Keys and values are swapped: the description becomes the key (shown) and the enum
             // value as text the bound value. Two equal descriptions would make ToDictionary throw.
-            var dict = EnumHelper.GetValueDescriptionDict<Dcf>().ToDictionary(p => p.Value, p => p.Key.ToString());
+            var dict = EnumHelper.GetValueDescriptionDict<OriginalFile>().ToDictionary(p => p.Value, p => p.Key.ToString());
             Set(cb, dict, 0);
         }
 
         /// <summary>
         /// 原JS
         /// </summary>
-        internal static void SetDcj(this ComboBox cb)
+        internal static void SetOriginalJs(this ComboBox cb)
         {
-            var dict = EnumHelper.GetValueDescriptionDict<Ccf>().ToDictionary(p => p.Value, p => p.Key.ToString());
+            var dict = EnumHelper.GetValueDescriptionDict<OriginalJs>().ToDictionary(p => p.Value, p => p.Key.ToString());
             Set(cb, dict, 0);
         }
 
         /// <summary>
         /// path
         /// </summary>
-        internal static void SetP(this ComboBox cb)
+        internal static void SetPath(this ComboBox cb)
         {
             var dict = new Dictionary<string, string> { { "相对路径", "0" }, { "绝对路径", "1" } };
             Set(cb, dict, 0);
@@ -174,10 +174,10 @@ namespace Tool.MainForm
         /// <summary>
         /// 数量
         /// </summary>
-        internal static void SetNum(this ComboBox cb, int sel = 0)
+        internal static void SetQuantity(this ComboBox cb, int sel = 0)
         {
-            // SetNum lets callers choose the preselected index; sel must be within the item count.
-            var dict = EnumHelper.GetValueDescriptionDict<Rnb>().ToDict(d => d.Value, d => d.Key.ToString());
+            // SetQuantity lets callers choose the preselected index; sel must be within the item count.
+            var dict = EnumHelper.GetValueDescriptionDict<Quantity>().ToDict(d => d.Value, d => d.Key.ToString());
 
             Set(cb, dict, sel);
         }
@@ -208,7 +208,7 @@ namespace Tool.MainForm
         /// <summary>
         /// 翻译
         /// </summary>
-        internal static void SetFy(this ComboBox cb)
+        internal static void SetTranslation(this ComboBox cb)
         {
             var dict = new Dictionary<string, string> {
                 { "-", "0" },
@@ -222,16 +222,16 @@ namespace Tool.MainForm
         /// <summary>
         /// 验证
         /// </summary>
-        internal static void SetYz(this ComboBox cb)
+        internal static void SetVerification(this ComboBox cb)
         {
-            var dict = EnumHelper.GetValueDescriptionDict<Lge>().ToDict(p => p.Value, p => p.Key.ToString());
+            var dict = EnumHelper.GetValueDescriptionDict<Verification>().ToDict(p => p.Value, p => p.Key.ToString());
             Set(cb, dict, 0);
         }
 
         /// <summary>
         /// unique
         /// </summary>
-        internal static void SetU(this ComboBox cb)
+        internal static void SetUnique(this ComboBox cb)
         {
             var dict = new Dictionary<string, string> { { "网址不区分大小写", "0" }, { "网址区分大小写", "1" } };
             Set(cb, dict, 0);
@@ -240,7 +240,7 @@ namespace Tool.MainForm
         /// <summary>
         /// 繁体
         /// </summary>
-        internal static void SetFc(this ComboBox cb)
+        internal static void SetChineseConversion(this ComboBox cb)
         {
             var dict = new Dictionary<string, string> {
                 { "默认(不改动)", "0" },
@@ -295,7 +295,7 @@ namespace Tool.MainForm
         /// <summary>
         /// ignore
         /// </summary>
-        internal static void SetN1(this ComboBox cb)
+        internal static void SetIgnore(this ComboBox cb)
         {
             var dict = new Dictionary<string, string> {
                 { "设置为空", "0" },
@@ -308,7 +308,7 @@ namespace Tool.MainForm
         /// <summary>
         /// ignoreImg
         /// </summary>
-        internal static void SetN2(this ComboBox cb)
+        internal static void SetIgnoreImg(this ComboBox cb)
         {
             var dict = new Dictionary<string, string> {
                 { "404.png", "0" },

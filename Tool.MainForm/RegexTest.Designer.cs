@@ -1,6 +1,6 @@
 namespace Tool.MainForm
 {
-    partial class Srt
+    partial class RegexTest
     {
         /// <summary>
         /// Required designer variable.
@@ -28,7 +28,7 @@ namespace Tool.MainForm
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Srt));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(RegexTest));
             gbx = new System.Windows.Forms.GroupBox();
             panel1 = new System.Windows.Forms.Panel();
             cbx1 = new System.Windows.Forms.CheckBox();
@@ -191,7 +191,7 @@ namespace Tool.MainForm
             lbl.TabIndex = 9;
             lbl.Text = "正则表达式选项：";
             // 
-            // Srt
+            // RegexTest
             // 
             AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -199,7 +199,7 @@ namespace Tool.MainForm
             Controls.Add(gbx);
             Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             MinimizeBox = false;
-            Name = "Srt";
+            Name = "RegexTest";
             Padding = new System.Windows.Forms.Padding(8, 30, 8, 8);
             ShowInTaskbar = false;
             Text = "-";

@@ -7,7 +7,7 @@ namespace Tool.MainForm {
     /// <summary>
     /// Confirmation dialog: each button runs its action, if one is given, and then closes the form.
     /// </summary>
-    internal class Cmb : BaseForm {
+    internal class ConfirmBox : BaseForm {
         private System.ComponentModel.IContainer components;
         private GroupBox gbx;
         private Button btnYes;
@@ -15,7 +15,7 @@ namespace Tool.MainForm {
         private Label lblMsg;
         private Button btnNo;
 
-        public Cmb(string msg, Action yes, Action no) {
+        public ConfirmBox(string msg, Action yes, Action no) {
             this.InitializeComponent();
             this.CloseBox = false;
             // Setting CancelButton gave the no button a Cancel result, which would end ShowDialog
@@ -77,7 +77,7 @@ namespace Tool.MainForm {
         }
 
         private void InitializeComponent() {
-            var resources = new System.ComponentModel.ComponentResourceManager(typeof(Cmb));
+            var resources = new System.ComponentModel.ComponentResourceManager(typeof(ConfirmBox));
             this.gbx = new GroupBox();
             this.btnNo = new Button();
             this.lblMsg = new Label();
@@ -134,7 +134,7 @@ namespace Tool.MainForm {
             this.Margin = new Padding(3, 2, 3, 2);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Cmb";
+            this.Name = "ConfirmBox";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "对话框";

@@ -13,7 +13,7 @@ namespace Tool.MainForm {
     /// 动态链接处理
     /// </summary>
     [ToolboxItem(false)]
-    internal class Sql : System.Windows.Forms.UserControl, IUc {
+    internal class DynamicLinkPage : System.Windows.Forms.UserControl, IPage {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.GroupBox gbx;
         private System.Windows.Forms.DataGridView gv;
@@ -57,24 +57,24 @@ namespace Tool.MainForm {
         /// <summary>
         /// 数据集合
         /// </summary>
-        private List<Qlm> Rs { get; set; } = new List<Qlm>();
+        private List<DynamicLinkRule> Rules { get; set; } = new List<DynamicLinkRule>();
 
-        private DataGridViewCellEventHandler Cc { get; set; }
+        private DataGridViewCellEventHandler CellClickHandler { get; set; }
 
         /// <summary>
         /// 绑定数据
         /// </summary>
-        public Action<IUc, Ssm, bool> Gdv { get; set; } = (t, m, b) => {
-            var self = (Sql)t;
+        public Action<IPage, Ssm, bool> BindData { get; set; } = (t, m, b) => {
+            var self = (DynamicLinkPage)t;
             string response = m.C12;
 
             // The list is cleared before loading, so each load replaces the rules instead of
             // appending; a missing or empty C12 leaves the list empty.
-            self.Rs.Clear();
+            self.Rules.Clear();
             if (response.HasValue()) {
-                var data = response.ToDeserialize<List<Qlm>>();
+                var data = response.ToDeserialize<List<DynamicLinkRule>>();
                 if (data.Count > 0) {
-                    self.Rs.AddRange(data);
+                    self.Rules.AddRange(data);
                 }
             }
 
@@ -82,8 +82,8 @@ namespace Tool.MainForm {
 
             // Rows are matched to rules by the Guid in the hidden Id column, not by row position.
             // The handler of an earlier load is removed, so a click acts once.
-            self.gv.CellClick -= self.Cc;
-            self.gv.CellClick += self.Cc = (s, e) => {
+            self.gv.CellClick -= self.CellClickHandler;
+            self.gv.CellClick += self.CellClickHandler = (s, e) => {
                 DataGridView g = (DataGridView)s;
 
                 int ri = e.RowIndex;
@@ -103,19 +103,19 @@ namespace Tool.MainForm {
                     return;
                 }
 
-                // Warns instead of editing when no rule in Rs has this Id.
-                Qlm obj = self.Rs.Find(p => p.Id == id);
+                // Warns instead of editing when no rule in Rules has this Id.
+                DynamicLinkRule obj = self.Rules.Find(p => p.Id == id);
                 if (obj == null) {
-                    Oet.Message<System.Windows.Forms.Form>(self.ParentForm, Srs.Nj, 1000);
+                    FormHelper.Message<System.Windows.Forms.Form>(self.ParentForm, Srs.Nj, 1000);
                     return;
                 }
 
                 string ColumnName = g.Columns[e.ColumnIndex].Name;
                 if (ColumnName == Srs.Yh) {
-                    Pa(self, new Pql {
-                        A = false,
-                        M = obj,
-                        F = (qlm) => {
+                    OpenEditPanel(self, new RuleEdit {
+                        IsAdd = false,
+                        Rule = obj,
+                        Done = (qlm) => {
                             // The edit panel passes back the edited rule, and its values are
                             // copied onto the rule found above before rebinding.
                             obj.A = qlm.A;
@@ -131,7 +131,7 @@ namespace Tool.MainForm {
                 }
                 else if (ColumnName == Srs.Bf) {
                     // Removes every rule with this Id, including any duplicates.
-                    self.Rs.RemoveAll(p => p.Id == id);
+                    self.Rules.RemoveAll(p => p.Id == id);
                     Bind(self);
                 }
             };
@@ -140,23 +140,23 @@ namespace Tool.MainForm {
         /// <summary>
         /// 获取数据
         /// </summary>
-        public Func<IUc, Ssm, Rcm> Sdv { get; set; } = (t, m) => {
-            var self = (Sql)t;
-            // An empty list is stored as null, which Gdv's HasValue check reads back as an empty
+        public Func<IPage, Ssm, SaveResult> GetData { get; set; } = (t, m) => {
+            var self = (DynamicLinkPage)t;
+            // An empty list is stored as null, which BindData's HasValue check reads back as an empty
             // list.
-            m.C12 = self.Rs.Count == 0 ? null : self.Rs.ToSerialize();
-            return new Rcm();
+            m.C12 = self.Rules.Count == 0 ? null : self.Rules.ToSerialize();
+            return new SaveResult();
         };
 
-        public Sql() {
+        public DynamicLinkPage() {
             InitializeComponent();
 
             btnAdd.Click += (s, e) => {
-                Pa(this, new Pql {
-                    A = true,
-                    F = (qlm) => {
+                OpenEditPanel(this, new RuleEdit {
+                    IsAdd = true,
+                    Done = (qlm) => {
                         // A new rule gets its Guid when it is saved, before it is appended here.
-                        Rs.Add(qlm);
+                        Rules.Add(qlm);
                         Bind(this);
                     }
                 });
@@ -164,53 +164,53 @@ namespace Tool.MainForm {
 
             btnClear.Click += (s, e) => {
                 // With nothing to clear, a message is shown instead of the confirmation.
-                if (Rs.Count == 0) {
-                    Oet.Message<System.Windows.Forms.Form>(this.ParentForm, So.Xk, 1000);
+                if (Rules.Count == 0) {
+                    FormHelper.Message<System.Windows.Forms.Form>(this.ParentForm, So.Xk, 1000);
                     return;
                 }
 
-                Oet.Confirm(this, Srs.Nu, () => {
-                    Rs.Clear();
+                FormHelper.Confirm(this, Srs.Nu, () => {
+                    Rules.Clear();
                     Bind(this);
                 }, null);
             };
 
-            Oet.Tip(lblTip);
-            Oet.Tip(lblQr);
-            Oet.Tip(lblAv);
-            Oet.Tip(lblPre);
-            Oet.Tip(lblNext);
-            Oet.Tip(lblRp);
-            Oet.Tip(lblMsg);
-            Oet.AddTip(Controls);
-            Oet.Tip(tbxA, So.Il);
-            Oet.Tip(tbxB, So.Fj);
-            Oet.Tip(tbxE, So.Gm);
-            Oet.Tip(tbxF, So.Lk);
-            Oet.Tip(tbxC, So.Wl);
-            Oet.Tip(tbxD, So.Ux);
+            FormHelper.Tip(lblTip);
+            FormHelper.Tip(lblQr);
+            FormHelper.Tip(lblAv);
+            FormHelper.Tip(lblPre);
+            FormHelper.Tip(lblNext);
+            FormHelper.Tip(lblRp);
+            FormHelper.Tip(lblMsg);
+            FormHelper.AddTip(Controls);
+            FormHelper.Tip(tbxA, So.Il);
+            FormHelper.Tip(tbxB, So.Fj);
+            FormHelper.Tip(tbxE, So.Gm);
+            FormHelper.Tip(tbxF, So.Lk);
+            FormHelper.Tip(tbxC, So.Wl);
+            FormHelper.Tip(tbxD, So.Ux);
 
-            P();
+            InitEditPanel();
         }
 
-        private static void Bind(Sql self) {
-            // Only the designer columns are shown; they read Qlm properties through
+        private static void Bind(DynamicLinkPage self) {
+            // Only the designer columns are shown; they read DynamicLinkRule properties through
             // DataPropertyName.
             self.gv.AutoGenerateColumns = false;
             // A new BindingList is assigned after every change so the grid shows the current
-            // contents of Rs.
-            self.gv.DataSource = new BindingList<Qlm>(self.Rs);
+            // contents of Rules.
+            self.gv.DataSource = new BindingList<DynamicLinkRule>(self.Rules);
         }
 
         /// <summary>
         /// 弹窗数据
         /// </summary>
-        private Pql M { get; set; }
+        private RuleEdit Editing { get; set; }
 
         /// <summary>
         /// 弹窗处理
         /// </summary>
-        private void P() {
+        private void InitEditPanel() {
             btnSave.Click += (s, ev) => {
                 string A = tbxA.Text.Trim();
 
@@ -229,12 +229,12 @@ namespace Tool.MainForm {
                 }
 
                 if (A.IsWhiteSpace()) {
-                    Oet.Message<System.Windows.Forms.Form>(this.ParentForm, So.Au, 1000);
+                    FormHelper.Message<System.Windows.Forms.Form>(this.ParentForm, So.Au, 1000);
                     tbxA.Focus();
                     return;
                 }
                 if (B.IsWhiteSpace()) {
-                    Oet.Message<System.Windows.Forms.Form>(this.ParentForm, So.Jc, 1000);
+                    FormHelper.Message<System.Windows.Forms.Form>(this.ParentForm, So.Jc, 1000);
                     tbxB.Focus();
                     return;
                 }
@@ -242,15 +242,15 @@ namespace Tool.MainForm {
                 // The selector and attribute are checked together in the form A[B], for example
                 // "a" and "href" become "a[href]". It runs before an edited rule is changed, so a
                 // rejected pair leaves the rule as it was.
-                if (!Obe.Iqo(A + "[" + B + "]")) {
-                    Oet.Message<System.Windows.Forms.Form>(this.ParentForm, So.Pv, 1000);
+                if (!Obe.IsSelector(A + "[" + B + "]")) {
+                    FormHelper.Message<System.Windows.Forms.Form>(this.ParentForm, So.Pv, 1000);
                     return;
                 }
 
-                Qlm t;
+                DynamicLinkRule t;
                 // M.A is true when adding; otherwise the rule in M.M is updated in place.
-                if (M.A) {
-                    t = new Qlm {
+                if (Editing.IsAdd) {
+                    t = new DynamicLinkRule {
                         Id = Guid.NewGuid(),
                         A = A,
                         B = B,
@@ -261,7 +261,7 @@ namespace Tool.MainForm {
                     };
                 }
                 else {
-                    t = M.M;
+                    t = Editing.Rule;
                     t.A = A;
                     t.B = B;
                     t.C = C;
@@ -271,42 +271,42 @@ namespace Tool.MainForm {
                 }
 
                 // The callback runs first, and the panel is hidden only after it returns.
-                M.F(t);
+                Editing.Done(t);
 
-                Sp(this, false);
+                ShowEditPanel(this, false);
             };
 
             ptbClose.Click += (s, e) => {
-                Sp(this, false);
+                ShowEditPanel(this, false);
             };
         }
 
-        private static void Pa(Sql self, Pql pm) {
-            self.lblTitle.Text = self.btnSave.Text = (pm.A ? Srs.Pq : Srs.Vj);
+        private static void OpenEditPanel(DynamicLinkPage self, RuleEdit pm) {
+            self.lblTitle.Text = self.btnSave.Text = (pm.IsAdd ? Srs.Pq : Srs.Vj);
 
             // All boxes are reset first, so the add panel never shows values left from an earlier
             // edit.
             self.tbxA.Text = self.tbxB.Text = self.tbxC.Text = self.tbxD.Text = self.tbxE.Text = self.tbxF.Text = "";
-            if (pm.M != null) {
-                self.tbxA.Text = pm.M.A;
-                self.tbxB.Text = pm.M.B;
-                self.tbxC.Text = pm.M.C;
-                self.tbxD.Text = pm.M.D;
-                self.tbxE.Text = pm.M.E;
-                self.tbxF.Text = pm.M.F;
+            if (pm.Rule != null) {
+                self.tbxA.Text = pm.Rule.A;
+                self.tbxB.Text = pm.Rule.B;
+                self.tbxC.Text = pm.Rule.C;
+                self.tbxD.Text = pm.Rule.D;
+                self.tbxE.Text = pm.Rule.E;
+                self.tbxF.Text = pm.Rule.F;
             }
             // M must be set before the panel opens, because the save handler reads M.A and M.F.
-            self.M = pm;
+            self.Editing = pm;
 
 
-            Sp(self, true);
+            ShowEditPanel(self, true);
 
-            if (pm.A) {
+            if (pm.IsAdd) {
                 self.tbxA.Focus();
             }
         }
 
-        private static void Sp(Sql self, bool b) {
+        private static void ShowEditPanel(DynamicLinkPage self, bool b) {
             // The grid is disabled while the panel is open, so no other row can be edited or
             // deleted until the panel closes.
             self.pnEdit.Visible = b;
@@ -821,13 +821,13 @@ namespace Tool.MainForm {
             this.Delete.VisitedLinkColor = System.Drawing.Color.FromArgb(255, 128, 128);
             this.Delete.Width = 60;
             // 
-            // Sql
+            // DynamicLinkPage
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.gbx);
             this.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
-            this.Name = "Sql";
+            this.Name = "DynamicLinkPage";
             this.Size = new System.Drawing.Size(723, 580);
             this.gbx.ResumeLayout(false);
             this.gbx.PerformLayout();

@@ -13,7 +13,7 @@ namespace Tool.MainForm
     /// Dialog that deletes the folders picked by its check boxes on a background worker and reports
     /// each step in the status label.
     /// </summary>
-    internal class Crd : DwrUi.Forms.BaseForm
+    internal class ClearCache : DwrUi.Forms.BaseForm
     {
         private System.ComponentModel.IContainer components;
         private GroupBox groupBox1;
@@ -26,7 +26,7 @@ namespace Tool.MainForm
         private LinkLabel lbMsg;
         private CheckBox cbxWv;
 
-        public Crd()
+        public ClearCache()
         {
             InitializeComponent();
 
@@ -36,19 +36,19 @@ namespace Tool.MainForm
             {
                 if (cbWebSite.Checked)
                 {
-                    Oet.Confirm(this, So.Mg, () => { }, () => { cbWebSite.CheckState = CheckState.Unchecked; });
+                    FormHelper.Confirm(this, So.Mg, () => { }, () => { cbWebSite.CheckState = CheckState.Unchecked; });
                 }
             };
         }
 
-        private static readonly string Root = E.D5;
+        private static readonly string Root = Env.AppDir;
 
         /// <summary>
-        /// Copies the check box states into a Cml so the worker thread never reads controls.
+        /// Copies the check box states into a ClearOptions so the worker thread never reads controls.
         /// </summary>
         private void BtnClear_Click(object sender, EventArgs e)
         {
-            var option = new Cml
+            var option = new ClearOptions
             {
                 Logs = cbLogs.Checked,
                 Temp = cbTemp.Checked,
@@ -70,7 +70,7 @@ namespace Tool.MainForm
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            var option = (Cml)e.Argument;
+            var option = (ClearOptions)e.Argument;
             // Collects one message per folder that still exists after deletion; the final report
             // depends on whether this stays empty.
             var errorMsgs = new List<string>();
@@ -98,7 +98,7 @@ namespace Tool.MainForm
             if (option.Temp)
             {
                 backgroundWorker1.ReportProgress(10, $"{Wa.Hk}{Wa.Ax}");
-                var cachePath = E.D5 + Wa.Bx;
+                var cachePath = Env.AppDir + Wa.Bx;
 
                 if (Directory.Exists(cachePath))
                 {
@@ -169,7 +169,7 @@ namespace Tool.MainForm
             {
                 backgroundWorker1.ReportProgress(30, $"{Wa.Hk}{Wa.Ev}");
 
-                var path = $"{E.D5}{Wa.Uw}";
+                var path = $"{Env.AppDir}{Wa.Uw}";
 
                 if (Directory.Exists(path))
                 {
@@ -207,10 +207,10 @@ namespace Tool.MainForm
                 backgroundWorker1.ReportProgress(93, $"{string.Join("、", errorMsgs)} {Ro.Tq}");
                 
                 // Keeps the worker alive while the 1500 ms message from ProgressChanged is shown,
-                // before Cds.Ps is called with the root.
+                // before Shell.Open is called with the root.
                 Thread.Sleep(1500);
 
-                Cds.Ps(Root);
+                Shell.Open(Root);
             }
             else
             {
@@ -224,7 +224,7 @@ namespace Tool.MainForm
         private void backgroundWorker1_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
         {
             lbMsg.Text = e.UserState.ToString();
-            if (e.ProgressPercentage == 93) this.Message<Crd>(e.UserState.ToString(), 1500);
+            if (e.ProgressPercentage == 93) this.Message<ClearCache>(e.UserState.ToString(), 1500);
         }
 
         /// <summary>
@@ -235,8 +235,8 @@ namespace Tool.MainForm
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             BtnClear.Enabled = true;
-            if (e.Error != null) this.Message<Crd>(Ro.Tq, 1500);
-            else this.Success<Crd>(Wa.Te, 800);
+            if (e.Error != null) this.Message<ClearCache>(Ro.Tq, 1500);
+            else this.Success<ClearCache>(Wa.Te, 800);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -255,7 +255,7 @@ namespace Tool.MainForm
 
         private void InitializeComponent()
         {
-            var resources = new System.ComponentModel.ComponentResourceManager(typeof(Crd));
+            var resources = new System.ComponentModel.ComponentResourceManager(typeof(ClearCache));
             this.groupBox1 = new GroupBox();
             this.lbMsg = new LinkLabel();
             this.cbLogs = new CheckBox();
@@ -383,7 +383,7 @@ namespace Tool.MainForm
             this.cbxWv.Text = "清除浏览缓存（XFT.exe.WebView2文件夹）";
             this.cbxWv.UseVisualStyleBackColor = true;
             // 
-            // Crd
+            // ClearCache
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
             this.AutoScaleMode = AutoScaleMode.Font;
@@ -394,7 +394,7 @@ namespace Tool.MainForm
             this.Margin = new Padding(3, 2, 3, 2);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Crd";
+            this.Name = "ClearCache";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "清理缓存";
@@ -407,7 +407,7 @@ namespace Tool.MainForm
     /// <summary>
     /// Snapshot of the selected clear options handed to the worker as its argument.
     /// </summary>
-    internal class Cml
+    internal class ClearOptions
     {
         public bool Logs { get; set; }
 

@@ -14,98 +14,98 @@ using Tool.Models;
 namespace Tool.MainForm
 {
     [ToolboxItem(false)]
-    internal partial class Stg : DwrUi.Forms.BaseForm
+    internal partial class Settings : DwrUi.Forms.BaseForm
     {
-        private static readonly ScDa<Ssm> Da = new ScDa<Ssm>();
+        private static readonly SettingDa<Ssm> Da = new SettingDa<Ssm>();
 
-        private TreeNode Sn { get; set; }
+        private TreeNode SelectedNode { get; set; }
 
-        private List<IUc> Ucs { get; set; }
+        private List<IPage> Pages { get; set; }
 
-        public TreeNode[] Ns { get; set; }
+        public TreeNode[] Nodes { get; set; }
 
         private void InitData()
         {
-            var nodes = new List<Nt>();
+            var nodes = new List<TreeItem>();
 
-            nodes.Add(Ant(So.Sb,
+            nodes.Add(Node(So.Sb,
                 new[]{
-                        Ant<Dft>(So.Oy), Ant<Crh>(So.Qr), Ant<Ssc>(So.Vp),
-                        Ant<Aus>(So.Gl), Ant<Fsp>(So.Nn)
+                        Node<Dft>(So.Oy), Node<Crh>(So.Qr), Node<Ssc>(So.Vp),
+                        Node<Aus>(So.Gl), Node<Fsp>(So.Nn)
                 }));
-            nodes.Add(Ant(So.Vl,
+            nodes.Add(Node(So.Vl,
                 new[] {
-                        Ant<Sag>(So.Lg), Ant<Slk>(So.Jq), Ant<Sql>(So.Rj),
-                        Ant<Svd>(So.Vm)
+                        Node<Sag>(So.Lg), Node<Slk>(So.Jq), Node<DynamicLinkPage>(So.Rj),
+                        Node<Svd>(So.Vm)
                 }));
-            nodes.Add(Ant(So.Jd,
+            nodes.Add(Node(So.Jd,
                 new[] {
-                        Ant<Msl>(So.Ne), Ant<Ecd>(So.Es)
+                        Node<Msl>(So.Ne), Node<Ecd>(So.Es)
                 }));
-            nodes.Add(Ant(So.Hz,
+            nodes.Add(Node(So.Hz,
                 new[] {
-                        Ant<Srq>(So.Bp), Ant<Dcs>(So.Pz)
+                        Node<Srq>(So.Bp), Node<Dcs>(So.Pz)
                 }));
-            nodes.Add(Ant(So.Gp,
+            nodes.Add(Node(So.Gp,
                 new[] {
-                        Ant<Scf>(So.Bh,Mem.F2),
-                        Ant<Dcd>(So.Cz),
-                        Ant<Rsr>(So.Eo, Mem.F1),
-                        Ant<Rrp>(So.Ea, Mem.F5),
-                        Ant<Edg>(So.Em),
-                        Ant<Rds>(So.He),
-                        Ant<Hlk>(So.Be, Mem.F7),
-                        Ant<Itc>(So.Wn, Mem.F3),
-                        Ant<Kls>(So.Kx)
+                        Node<Scf>(So.Bh,Mem.F2),
+                        Node<Dcd>(So.Cz),
+                        Node<Rsr>(So.Eo, Mem.F1),
+                        Node<Rrp>(So.Ea, Mem.F5),
+                        Node<Edg>(So.Em),
+                        Node<Rds>(So.He),
+                        Node<Hlk>(So.Be, Mem.F7),
+                        Node<Itc>(So.Wn, Mem.F3),
+                        Node<Kls>(So.Kx)
                 }));
-            nodes.Add(Ant(So.Vc,
+            nodes.Add(Node(So.Vc,
                 new[] {
-                        Ant<Qrp>(So.Dc),
-                        Ant<Srr>(So.Uz),
-                        Ant<Sqi>(So.Pm),
-                        Ant<Sri>(So.Ih,Mem.Q),
-                        Ant<Tdk>(So.Fz,Mem.W),
-                        Ant<Ilk>(So.Dh),
-                        Ant<Skl>(So.Ia),
+                        Node<Qrp>(So.Dc),
+                        Node<Srr>(So.Uz),
+                        Node<Sqi>(So.Pm),
+                        Node<Sri>(So.Ih,Mem.Q),
+                        Node<Tdk>(So.Fz,Mem.W),
+                        Node<Ilk>(So.Dh),
+                        Node<Skl>(So.Ia),
                 }));
-            nodes.Add(Ant(So.Pa,
+            nodes.Add(Node(So.Pa,
                 new[] {
-                        Ant<Str>(So.Ri),
-                        Ant<Stns>(So.Ew),
+                        Node<Str>(So.Ri),
+                        Node<Stns>(So.Ew),
                 }));
-            nodes.Add(Ant(So.Qe,
+            nodes.Add(Node(So.Qe,
                 new[] {
-                        Ant<Gf>(So.Gu, Mem.F8),
-                        Ant<Srn>(So.Al),
+                        Node<Gf>(So.Gu, Mem.F8),
+                        Node<Srn>(So.Al),
                 }));
-            nodes.Add(Ant(So.Uk,
+            nodes.Add(Node(So.Uk,
                 new[] {
-                        Ant<Btd>(So.Nt,Mem.F9),
-                        Ant<Brr>(So.Vd,Mem.F10)
+                        Node<Btd>(So.Nt,Mem.F9),
+                        Node<Brr>(So.Vd,Mem.F10)
                 }));
-            nodes.Add(Ant(So.Gy,
+            nodes.Add(Node(So.Gy,
                 new[] {
-                        Ant<Spy>(So.Ps,Mem.F6),
+                        Node<Spy>(So.Ps,Mem.F6),
                 }));
-            nodes.Add(Ant(So.Aq,
+            nodes.Add(Node(So.Aq,
                 new[] {
-                        Ant<Rce>(So.Bj,Mem.F4),
-                        Ant<Mfs>(So.Od),
+                        Node<Rce>(So.Bj,Mem.F4),
+                        Node<Mfs>(So.Od),
                 }));
-            Tnh.Generate(nodes, out var tns, out var ucs);
-            Ns = tns;
-            Ucs = ucs;
+            TreeBuilder.Generate(nodes, out var tns, out var ucs);
+            Nodes = tns;
+            Pages = ucs;
         }
 
-        public Stg()
+        public Settings()
         {
             InitializeComponent();
             this.InitData();
 
             var pd = Tw.Na;
-            var ph = string.Format(Tw.Fg, E.D5).CreateDirByFilePath();
+            var ph = string.Format(Tw.Fg, Env.AppDir).CreateDirByFilePath();
 
-            tv.Nodes.AddRange(Ns);
+            tv.Nodes.AddRange(Nodes);
             tv.NodeMouseClick += (sender, e) =>
             {
                 // A click on a group node stores the group's own index with child 0, so reopening
@@ -114,18 +114,18 @@ namespace Tool.MainForm
                 var cidx = e.Node.Parent == null ? 0 : e.Node.Index;
                 var controlname = e.Node.Name;
                 var item = new KeyValue<int, int> { Key = pidx, Value = cidx };
-                var tag = Thr.GetToken(item, pd);
+                var tag = SignedToken.GetToken(item, pd);
                 // Rewritten on every click, with a byte order mark, so the dialog reopens on the
                 // last page clicked.
                 File.WriteAllText(ph, tag, new UTF8Encoding(true));
-                Suc(controlname, e.Node.FullPath);
+                ShowPage(controlname, e.Node.FullPath);
             };
             tv.ItemHeight = 22;
 
-            for (int i = 0; i < Ucs.Count; i++)
+            for (int i = 0; i < Pages.Count; i++)
             {
-                var uc = (UserControl)Ucs[i];
-                // Only the first page starts visible; Suc below shows the selected one instead.
+                var uc = (UserControl)Pages[i];
+                // Only the first page starts visible; ShowPage below shows the selected one instead.
                 uc.Visible = i == 0;
                 uc.AutoScaleMode = AutoScaleMode.None;
                 uc.BackColor = Color.White;
@@ -139,12 +139,12 @@ namespace Tool.MainForm
                 // when a valid saved position exists.
                 var node = tv.Nodes[0].Nodes[0];
                 tv.SelectedNode = node;
-                Suc(node.Name, node.FullPath);
+                ShowPage(node.Name, node.FullPath);
             }
 
             if (File.Exists(ph))
             {
-                var tags = Thr.GetModel<KeyValue<int, int>>(File.ReadAllText(ph, Encoding.UTF8), pd);
+                var tags = SignedToken.GetModel<KeyValue<int, int>>(File.ReadAllText(ph, Encoding.UTF8), pd);
                 // The saved indices can point past the current tree, because pages whose feature
                 // is off are left out. Both indices are checked against the live node counts
                 // before use, and a bad or unreadable file keeps the default page.
@@ -152,47 +152,47 @@ namespace Tool.MainForm
                 {
                     var node = tv.Nodes[tags.Key].Nodes[tags.Value];
                     tv.SelectedNode = node;
-                    Suc(node.Name, node.FullPath);
+                    ShowPage(node.Name, node.FullPath);
                 }
             }
 
             Reload(true);
         }
 
-        private void Sc(TreeNodeCollection ns)
+        private void ResetColors(TreeNodeCollection ns)
         {
             if (ns.Count == 0) return;
             foreach (TreeNode tn in ns)
             {
                 tn.BackColor = Color.White;
                 tn.ForeColor = Color.Black;
-                Sc(tn.Nodes);
+                ResetColors(tn.Nodes);
             }
         }
 
-        private void Ss(TreeNode tn)
+        private void Highlight(TreeNode tn)
         {
             tn.BackColor = Color.FromArgb(64, 150, 236);
             tn.ForeColor = Color.White;
             // Read on save to tell whether the failing page is already shown.
-            Sn = tn;
+            SelectedNode = tn;
         }
 
-        private TreeNode Gn(TreeNode[] nodes, string fp = null)
+        private TreeNode FindByPath(TreeNode[] nodes, string fp = null)
         {
             foreach (var node in nodes)
             {
                 if (node.FullPath == fp) return node;
                 if (node.Nodes.Count > 0)
                 {
-                    var tn = Gn(node.Nodes.Cast<TreeNode>().ToArray(), fp);
+                    var tn = FindByPath(node.Nodes.Cast<TreeNode>().ToArray(), fp);
                     if (tn != null) return tn;
                 }
             }
             return null;
         }
 
-        private TreeNode Gnn(TreeNode[] nodes, string nn)
+        private TreeNode FindByName(TreeNode[] nodes, string nn)
         {
             foreach (var node in nodes)
             {
@@ -204,20 +204,20 @@ namespace Tool.MainForm
                 }
                 if (node.Nodes.Count > 0)
                 {
-                    var tn = Gnn(node.Nodes.Cast<TreeNode>().ToArray(), nn);
+                    var tn = FindByName(node.Nodes.Cast<TreeNode>().ToArray(), nn);
                     if (tn != null) return tn;
                 }
             }
             return null;
         }
 
-        internal void Suc(string nn, string fp = null)
+        internal void ShowPage(string nn, string fp = null)
         {
             // With no path, the page is found by control name alone, as when validation jumps to a
             // failing page.
-            var tn = fp == null ? Gnn(Ns, nn) : Gn(Ns, fp);
-            Sc(tv.Nodes);
-            Ss(tn);
+            var tn = fp == null ? FindByName(Nodes, nn) : FindByPath(Nodes, fp);
+            ResetColors(tv.Nodes);
+            Highlight(tn);
 
             var tmps = panel1.Controls.Find(nn, true);
 
@@ -236,33 +236,33 @@ namespace Tool.MainForm
             var model = Da.Get();
             // Pages are checked in tree order and the first failure stops the save, so the model
             // is stored only once every page has written into it without error.
-            foreach (var item in Ucs)
+            foreach (var item in Pages)
             {
-                var rcm = item.Sdv(item, model);
+                var rcm = item.GetData(item, model);
                 if (!rcm.Ok)
                 {
                     // Switches pages only when the failing page isn't already shown, so the
                     // message and focus land on the right page.
-                    if (Sn?.Name != item.Name) Suc(item.Name);
+                    if (SelectedNode?.Name != item.Name) ShowPage(item.Name);
                     if (!rcm.Msg.IsWhiteSpace())
-                        Oet.Message<Stg>(this, rcm.Msg, 2500);
-                    Sv(rcm);
+                        FormHelper.Message<Settings>(this, rcm.Msg, 2500);
+                    FocusField(rcm);
                     return;
                 }
             }
             // A failed write keeps the pages as edited, so nothing is lost.
-            if (!((BsDa<Ssm>)Da).Upone(model))
+            if (!((BaseDa<Ssm>)Da).Save(model))
             {
-                Oet.Message<Stg>(this, Wa.Sf, 2500);
+                FormHelper.Message<Settings>(this, Wa.Sf, 2500);
                 return;
             }
-            Oet.Success<Stg>(this, Wa.Tx, 500);
-            // Pages are refilled from the stored model so they show what was saved, and Ind.C gets
-            // the same model.
+            FormHelper.Success<Settings>(this, Wa.Tx, 500);
+            // Pages are refilled from the stored model so they show what was saved, and
+            // Current.Settings gets the same model.
             Reload(false);
         }
 
-        private static void Sv(Rcm res)
+        private static void FocusField(SaveResult res)
         {
             if (res.Tbx != null)
             {
@@ -289,9 +289,9 @@ namespace Tool.MainForm
         {
             var model = new Ssm(Gv.A19);
             // Pages are refilled only when the defaults were stored.
-            if (((BsDa<Ssm>)Da).Upone(model))
+            if (((BaseDa<Ssm>)Da).Save(model))
             {
-                Oet.Success<Stg>(this, Tg.Jc, 500);
+                FormHelper.Success<Settings>(this, Tg.Jc, 500);
                 Reload(false);
             }
         }
@@ -299,34 +299,34 @@ namespace Tool.MainForm
         private void Reload(bool first)
         {
             var model = Da.Get();
-            foreach (var uc in Ucs)
+            foreach (var uc in Pages)
             {
-                uc.Gdv(uc, model, first);
+                uc.BindData(uc, model, first);
             }
-            Ind.C = model;
+            Current.Settings = model;
         }
 
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData) => Oet.Esc(this, msg, keyData);
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData) => FormHelper.Esc(this, msg, keyData);
 
-        private static Nt Ant(string text, Nt[] ns) => new Nt { Text = text, Childs = ns.ToList() };
+        private static TreeItem Node(string text, TreeItem[] ns) => new TreeItem { Text = text, Children = ns.ToList() };
 
-        private static Nt Ant<T>(string text, Mem mem) where T : IUc, new()
+        private static TreeItem Node<T>(string text, Mem mem) where T : IPage, new()
         {
             // Returns null when the feature is off, so that page gets no node and no control.
             if (!Obe.Hm(mem)) return null;
-            return Ant<T>(text);
+            return Node<T>(text);
         }
 
-        private static Nt Ant<T>(string text) where T : IUc, new()
+        private static TreeItem Node<T>(string text) where T : IPage, new()
         {
             var uc = new T();
             var name = (uc as UserControl)?.Name;
-            return new Nt
+            return new TreeItem
             {
                 Name = name,
-                Uc = uc,
+                Page = uc,
                 Text = text,
-                Childs = null
+                Children = null
             };
         }
     }

@@ -15,7 +15,7 @@ namespace Tool.Parse
     /// <summary>
     /// HTML解析
     /// </summary>
-    internal abstract class Fph
+    internal abstract class HtmlParser
     {
         #region BASE HREF
 
@@ -23,7 +23,7 @@ namespace Tool.Parse
         /// SET BASE HREF
         /// </summary>
         /// <param name="param"></param>
-        internal static void SetBaseHref(ref D3 param)
+        internal static void SetBaseHref(ref Page param)
         {
             // Without a parsed document or a page address there is nothing to resolve a base tag
             // against, so BaseUrl is left as it was.
@@ -77,15 +77,15 @@ namespace Tool.Parse
         /// <param name="userInclude"></param>
         /// <param name="irha"></param>
         /// <returns></returns>
-        internal static List<D7> GetHyperLinkUrl(bool isAllDomain, D3 param, bool useExclusion, bool userInclude, bool irha)
+        internal static List<HyperLink> GetHyperLinkUrl(bool isAllDomain, Page param, bool useExclusion, bool userInclude, bool irha)
         {
             // BaseUrl has to be set before any link is resolved, because every resolver below
             // prefers BaseUrl over ResUri.
             SetBaseHref(ref param);
-            List<D7> haLists = new List<D7>();
-            if (E.B3 != null && E.B3.Count > 0)
+            List<HyperLink> haLists = new List<HyperLink>();
+            if (Env.HyperLinkSelectors != null && Env.HyperLinkSelectors.Count > 0)
             {
-                foreach (D4 querySelector in E.B3)
+                foreach (TagSelector querySelector in Env.HyperLinkSelectors)
                 {
                     GetHyperLinkUrlDetail(isAllDomain, param, querySelector, ref haLists, useExclusion, userInclude, irha);
                     // The check runs after the first selector has already added its links, so
@@ -131,8 +131,8 @@ namespace Tool.Parse
                     if (IsRegistered == false)
                     {
                         Sg.Em.Log();
-                        // Only the foreach over E.B3 ends here. Execution continues with
-                        // GetPageMatchLink.
+                        // Only the foreach over Env.HyperLinkSelectors ends here. Execution
+                        // continues with GetPageMatchLink.
                         break;
                     }
                 }
@@ -148,33 +148,33 @@ namespace Tool.Parse
         /// PageType 2 and with no attribute attached. It only runs when Gv.A19 is set and a pattern
         /// exists.
         /// </summary>
-        private static void GetPageMatchLink(bool isAllDomain, D3 param, bool useExclusion, bool userInclude, ref List<D7> haLists)
+        private static void GetPageMatchLink(bool isAllDomain, Page param, bool useExclusion, bool userInclude, ref List<HyperLink> haLists)
         {
             if (!Gv.A19)
             {
                 return;
             }
-            if (Tol.Ga == null)
+            if (RawPatterns.HyperLink == null)
             {
                 return;
             }
-            List<string> aList = Hlh.A(param.Html, Tol.Ga, Ele.d1);
+            List<string> aList = RawMatch.Find(param.Html, RawPatterns.HyperLink, MatchKind.d1);
             if (aList == null || aList.Count == 0)
             {
                 return;
             }
-            List<D7> tempHas = new List<D7>();
+            List<HyperLink> tempHas = new List<HyperLink>();
             foreach (string p in aList)
             {
-                string a = p.Es();
+                string a = p.Unquote();
                 // The iframe flag is always false here, so these links always go through the
                 // domain check in GetToUrl.
                 bool isUrl = GetToUrl(isAllDomain, param, useExclusion, userInclude, a, out string toUrl, false, out string toRealUrl);
                 if (isUrl)
                 {
                     // PageHyperLink keeps the raw match p, while the URL is built from the value
-                    // p.Es() returns.
-                    D7 model = new D7
+                    // p.Unquote() returns.
+                    HyperLink model = new HyperLink
                     {
                         PageHyperLinkGuid = Guid.NewGuid(),
                         PageGuid = param.Guid,
@@ -195,10 +195,10 @@ namespace Tool.Parse
         }
 
         /// <summary>
-        /// This adds one D7 for each node whose attribute passes GetToUrl. The attribute is
+        /// This adds one HyperLink for each node whose attribute passes GetToUrl. The attribute is
         /// attached only when irha is set, so callers that rewrite links must pass irha.
         /// </summary>
-        private static void GetHyperLinkUrlDetail(bool isAllDomain, D3 param, D4 querySelector, ref List<D7> haLists, bool useExclusion, bool userInclude, bool irha)
+        private static void GetHyperLinkUrlDetail(bool isAllDomain, Page param, TagSelector querySelector, ref List<HyperLink> haLists, bool useExclusion, bool userInclude, bool irha)
         {
             HtmlNodeCollection nodeCol = param.Doc.QuerySelectorAll(querySelector.Selector);
             foreach (HtmlNode node in nodeCol)
@@ -209,8 +209,9 @@ namespace Tool.Parse
                 if (attribute != null)
                 {
                     string value = attribute.Value;
-                    // Values starting with any prefix in E.G4 are skipped before resolving.
-                    if (E.G4.Exists(p => value.IsStartsWith(p)))
+                    // Values starting with any prefix in Env.SkippedPrefixes are skipped before
+                    // resolving.
+                    if (Env.SkippedPrefixes.Exists(p => value.IsStartsWith(p)))
                     {
                         continue;
                     }
@@ -239,7 +240,7 @@ namespace Tool.Parse
                             default:
                                 break;
                         }
-                        D7 model = new D7
+                        HyperLink model = new HyperLink
                         {
                             PageHyperLinkGuid = Guid.NewGuid(),
                             PageGuid = param.Guid,
@@ -263,15 +264,15 @@ namespace Tool.Parse
 
         /// <summary>
         /// This returns true only if the value resolves, passes the domain, exclusion and inclusion
-        /// rules, and Mlk.B accepts it. toUrl is then replaced by the output of Aog.B, which may
-        /// also fill toRealUrl.
+        /// rules, and UrlCheck.IsHttp accepts it. toUrl is then replaced by the output of
+        /// Fragment.Cut, which may also fill toRealUrl.
         /// </summary>
-        private static bool GetToUrl(bool isAllDomain, D3 param, bool useExclusion, bool userInclude, string value, out string toUrl, bool isIframe, out string toRealUrl)
+        private static bool GetToUrl(bool isAllDomain, Page param, bool useExclusion, bool userInclude, string value, out string toUrl, bool isIframe, out string toRealUrl)
         {
             toRealUrl = null;
             // A relative value resolves against the base tag if the page has one, otherwise
             // against the page address.
-            toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, value);
+            toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, value);
             if (string.IsNullOrWhiteSpace(toUrl))
             {
                 return false;
@@ -287,23 +288,23 @@ namespace Tool.Parse
             // by a rule "a b" as well as by a rule "a%20b".
             string deUrl = HttpUtility.UrlDecode(url);
             // Exclusion is applied first, so a URL matching both lists is rejected.
-            if (useExclusion && E.E5.Count > 0 && E.E5.Exists(p => url.IsContain(p) || deUrl.IsContain(p)))
+            if (useExclusion && Env.Excludes.Count > 0 && Env.Excludes.Exists(p => url.IsContain(p) || deUrl.IsContain(p)))
             {
                 return false;
             }
             // An empty include list means everything passes. It does not mean nothing passes.
-            if (userInclude && E.A2.Count > 0 && !E.A2.Exists(p => url.IsContain(p) || deUrl.IsContain(p)))
+            if (userInclude && Env.Includes.Count > 0 && !Env.Includes.Exists(p => url.IsContain(p) || deUrl.IsContain(p)))
             {
                 return false;
             }
-            bool isUrl = Mlk.B(url);
+            bool isUrl = UrlCheck.IsHttp(url);
             if (!isUrl)
             {
                 return false;
             }
             // Everything up to here tests the resolved URL. Only the stored value comes from
-            // Aog.B.
-            toUrl = Aog.B(toUrl, ref toRealUrl);
+            // Fragment.Cut.
+            toUrl = Fragment.Cut(toUrl, ref toRealUrl);
             return true;
         }
 
@@ -316,12 +317,12 @@ namespace Tool.Parse
         /// </summary>
         /// <param name="param"></param>
         /// <param name="dataModel"></param>
-        internal static void GetPictureUrl(D3 param, ref D1 dataModel)
+        internal static void GetPictureUrl(Page param, ref PageResources dataModel)
         {
             SetBaseHref(ref param);
-            if (E.B4 != null && E.B4.Count > 0)
+            if (Env.PictureSelectors != null && Env.PictureSelectors.Count > 0)
             {
-                foreach (D4 querySelector in E.B4)
+                foreach (TagSelector querySelector in Env.PictureSelectors)
                 {
                     GetPictureUrlDetail(param, querySelector, ref dataModel);
                 }
@@ -330,35 +331,35 @@ namespace Tool.Parse
         }
 
         /// <summary>
-        /// This collects images found by pattern matching over the raw HTML, marked PicutureType 3
+        /// This collects images found by pattern matching over the raw HTML, marked PictureType 3
         /// with no attribute attached.
         /// </summary>
-        private static void GetPictureMatchLink(D3 param, ref D1 dataModel)
+        private static void GetPictureMatchLink(Page param, ref PageResources dataModel)
         {
             if (!Gv.A19)
             {
                 return;
             }
-            if (Tol.Gd == null)
+            if (RawPatterns.Picture == null)
             {
                 return;
             }
-            List<string> imgList = Hlh.A(param.Html, Tol.Gd, Ele.d2);
+            List<string> imgList = RawMatch.Find(param.Html, RawPatterns.Picture, MatchKind.d2);
             if (imgList == null || imgList.Count == 0)
             {
                 return;
             }
             foreach (string p in imgList)
             {
-                string data = p.Es();
-                string pictureSrc = Obe.Tru(param.BaseUrl ?? param.ResUri, data);
+                string data = p.Unquote();
+                string pictureSrc = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, data);
                 if (string.IsNullOrWhiteSpace(pictureSrc))
                 {
                     continue;
                 }
-                // Any picture URL containing an entry of E.A3 is skipped. An empty list skips
-                // nothing.
-                if (E.A3.Count > 0 && E.A3.Exists(e => pictureSrc.IsContain(e)))
+                // Any picture URL containing an entry of Env.PictureExcludes is skipped. An empty
+                // list skips nothing.
+                if (Env.PictureExcludes.Count > 0 && Env.PictureExcludes.Exists(e => pictureSrc.IsContain(e)))
                 {
                     continue;
                 }
@@ -366,7 +367,7 @@ namespace Tool.Parse
                 {
                     continue;
                 }
-                D16 model = new D16
+                Picture model = new Picture
                 {
                     PictureGuid = Guid.NewGuid(),
                     PageGuid = param.Guid,
@@ -374,13 +375,13 @@ namespace Tool.Parse
                     PictureHref = p,
                     PictureUrl = pictureSrc,
                     HtmlAttribute = null,
-                    PicutureType = 3
+                    PictureType = 3
                 };
-                dataModel.A4.Add(model);
+                dataModel.Pictures.Add(model);
             }
         }
 
-        private static void GetPictureUrlDetail(D3 param, D4 querySelector, ref D1 dataModel)
+        private static void GetPictureUrlDetail(Page param, TagSelector querySelector, ref PageResources dataModel)
         {
             HtmlNodeCollection nodeCol = param.Doc.QuerySelectorAll(querySelector.Selector);
             foreach (HtmlNode node in nodeCol)
@@ -391,22 +392,22 @@ namespace Tool.Parse
                     continue;
                 }
                 string data = attribute.Value;
-                // IsMl and Efd act as filters before resolving. Values rejected by either are
-                // never resolved or stored.
-                if (data.IsMl())
+                // IsDataUrl and IsUsableUrl act as filters before resolving. Values rejected by
+                // either are never resolved or stored.
+                if (data.IsDataUrl())
                 {
                     continue;
                 }
-                if (!data.Efd())
+                if (!data.IsUsableUrl())
                 {
                     continue;
                 }
-                string pictureSrc = Obe.Tru(param.BaseUrl ?? param.ResUri, data);
+                string pictureSrc = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, data);
                 if (string.IsNullOrWhiteSpace(pictureSrc))
                 {
                     continue;
                 }
-                if (E.A3.Count > 0 && E.A3.Exists(p => pictureSrc.IsContain(p)))
+                if (Env.PictureExcludes.Count > 0 && Env.PictureExcludes.Exists(p => pictureSrc.IsContain(p)))
                 {
                     continue;
                 }
@@ -414,7 +415,7 @@ namespace Tool.Parse
                 {
                     continue;
                 }
-                D16 model = new D16
+                Picture model = new Picture
                 {
                     PictureGuid = Guid.NewGuid(),
                     PageGuid = param.Guid,
@@ -422,19 +423,19 @@ namespace Tool.Parse
                     PictureHref = data,
                     PictureUrl = pictureSrc,
                     HtmlAttribute = attribute,
-                    PicutureType = 1
+                    PictureType = 1
                 };
-                dataModel.A4.Add(model);
+                dataModel.Pictures.Add(model);
             }
         }
 
         /// <summary>
-        /// The domain restriction applies only when the Ind.C.J1 mode equals 4. In every other
-        /// mode, all resolved picture URLs are allowed.
+        /// The domain restriction applies only when the Current.Settings.J1 mode equals 4. In every
+        /// other mode, all resolved picture URLs are allowed.
         /// </summary>
         private static bool IsAllowedPictureUrl(string u)
         {
-            if (Ind.C.J1 != 4)
+            if (Current.Settings.J1 != 4)
             {
                 return true;
             }
@@ -450,7 +451,7 @@ namespace Tool.Parse
         /// </summary>
         /// <param name="param"></param>
         /// <param name="dataModel"></param>
-        internal static void GetPictureUrlSrcset(D3 param, ref D1 dataModel)
+        internal static void GetPictureUrlSrcset(Page param, ref PageResources dataModel)
         {
             // The whole srcset pass is skipped unless Gv.A19 is set.
             if (!Gv.A19)
@@ -458,16 +459,16 @@ namespace Tool.Parse
                 return;
             }
             SetBaseHref(ref param);
-            if (E.B5 != null && E.B5.Count > 0)
+            if (Env.SrcsetSelectors != null && Env.SrcsetSelectors.Count > 0)
             {
-                foreach (D4 querySelector in E.B5)
+                foreach (TagSelector querySelector in Env.SrcsetSelectors)
                 {
                     GetPictureUrlDetailSrcset(param, querySelector, ref dataModel);
                 }
             }
         }
 
-        private static void GetPictureUrlDetailSrcset(D3 param, D4 querySelector, ref D1 dataModel)
+        private static void GetPictureUrlDetailSrcset(Page param, TagSelector querySelector, ref PageResources dataModel)
         {
             HtmlNodeCollection nodeCol = param.Doc.QuerySelectorAll(querySelector.Selector);
             foreach (HtmlNode node in nodeCol)
@@ -478,7 +479,7 @@ namespace Tool.Parse
                     continue;
                 }
                 string data = attribute.Value;
-                if (data.IsMl())
+                if (data.IsDataUrl())
                 {
                     continue;
                 }
@@ -502,12 +503,12 @@ namespace Tool.Parse
                     {
                         continue;
                     }
-                    string pictureSrc = Obe.Tru(param.BaseUrl ?? param.ResUri, itemUrl);
+                    string pictureSrc = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, itemUrl);
                     if (string.IsNullOrWhiteSpace(pictureSrc))
                     {
                         continue;
                     }
-                    if (E.A3.Count > 0 && E.A3.Exists(p => pictureSrc.IsContain(p)))
+                    if (Env.PictureExcludes.Count > 0 && Env.PictureExcludes.Exists(p => pictureSrc.IsContain(p)))
                     {
                         continue;
                     }
@@ -515,7 +516,7 @@ namespace Tool.Parse
                     {
                         continue;
                     }
-                    D16 model = new D16
+                    Picture model = new Picture
                     {
                         PictureGuid = Guid.NewGuid(),
                         PageGuid = param.Guid,
@@ -523,9 +524,9 @@ namespace Tool.Parse
                         PictureHref = itemUrl,
                         PictureUrl = pictureSrc,
                         HtmlAttribute = attribute,
-                        PicutureType = 2
+                        PictureType = 2
                     };
-                    dataModel.A4.Add(model);
+                    dataModel.Pictures.Add(model);
                 }
             }
         }
@@ -540,7 +541,7 @@ namespace Tool.Parse
         /// <param name="param"></param>
         /// <param name="dataModel"></param>
         /// <param name="pm"></param>
-        internal static List<string> GetCssDocUrl(D3 param, ref D1 dataModel, Cdp pm)
+        internal static List<string> GetCssDocUrl(Page param, ref PageResources dataModel, CssOptions pm)
         {
             List<string> tList = new List<string>();
             SetBaseHref(ref param);
@@ -559,17 +560,17 @@ namespace Tool.Parse
             string cssText = string.Join("\n", totalCss);
             // If the combined text does not parse as a sheet, no URLs are extracted from it, but
             // tList is still returned.
-            bool isSheet = Pen.AsSheet(cssText, out Stylesheet styleSheet);
+            bool isSheet = CssParser.AsSheet(cssText, out Stylesheet styleSheet);
             if (isSheet)
             {
-                D5 data = new D5
+                CssSource data = new CssSource
                 {
                     Guid = param.Guid,
                     Url = param.Url,
                     Uri = param.BaseUrl ?? param.ResUri,
                     Css = cssText
                 };
-                Chd.Gu(styleSheet, data, ref dataModel, pm);
+                CssReferences.Collect(styleSheet, data, ref dataModel, pm);
             }
             return tList;
         }
@@ -583,12 +584,12 @@ namespace Tool.Parse
         /// </summary>
         /// <param name="param"></param>
         /// <param name="dataModel"></param>
-        internal static void GetScriptUrl(D3 param, ref D1 dataModel)
+        internal static void GetScriptUrl(Page param, ref PageResources dataModel)
         {
             SetBaseHref(ref param);
-            if (E.C1 != null && E.C1.Count > 0)
+            if (Env.ScriptSelectors != null && Env.ScriptSelectors.Count > 0)
             {
-                foreach (D4 querySelector in E.C1)
+                foreach (TagSelector querySelector in Env.ScriptSelectors)
                 {
                     GetScriptUrlDetail(param, querySelector, ref dataModel);
                 }
@@ -603,30 +604,30 @@ namespace Tool.Parse
             GetJsMatchLink(param, ref dataModel);
         }
 
-        private static void GetJsMatchLink(D3 param, ref D1 dataModel)
+        private static void GetJsMatchLink(Page param, ref PageResources dataModel)
         {
             if (!Gv.A19)
             {
                 return;
             }
-            if (Tol.Gb == null)
+            if (RawPatterns.Script == null)
             {
                 return;
             }
-            List<string> aList = Hlh.A(param.Html, Tol.Gb, Ele.d4);
+            List<string> aList = RawMatch.Find(param.Html, RawPatterns.Script, MatchKind.d4);
             if (aList == null || aList.Count == 0)
             {
                 return;
             }
             foreach (string p in aList)
             {
-                string a = p.Es();
-                string toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, a);
+                string a = p.Unquote();
+                string toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, a);
                 if (string.IsNullOrWhiteSpace(toUrl))
                 {
                     continue;
                 }
-                D10 model = new D10
+                Script model = new Script
                 {
                     ScriptGuid = Guid.NewGuid(),
                     PageGuid = param.Guid,
@@ -637,11 +638,11 @@ namespace Tool.Parse
                     ScriptType = 3,
                     IsDownload = false
                 };
-                dataModel.A2.Add(model);
+                dataModel.Scripts.Add(model);
             }
         }
 
-        private static void GetScriptUrlDetail(D3 param, D4 querySelector, ref D1 dataModel)
+        private static void GetScriptUrlDetail(Page param, TagSelector querySelector, ref PageResources dataModel)
         {
             HtmlNodeCollection nodeCol = param.Doc.QuerySelectorAll(querySelector.Selector);
             foreach (HtmlNode node in nodeCol)
@@ -650,12 +651,12 @@ namespace Tool.Parse
                 if (attribute != null)
                 {
                     string value = attribute.Value;
-                    string toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, value);
+                    string toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, value);
                     if (string.IsNullOrWhiteSpace(toUrl))
                     {
                         continue;
                     }
-                    D10 model = new D10
+                    Script model = new Script
                     {
                         ScriptGuid = Guid.NewGuid(),
                         PageGuid = param.Guid,
@@ -666,27 +667,27 @@ namespace Tool.Parse
                         ScriptType = 1,
                         IsDownload = false
                     };
-                    dataModel.A2.Add(model);
+                    dataModel.Scripts.Add(model);
                 }
             }
         }
 
-        private static void GetCommentScriptUrlDetail(D3 param, ref D1 dataModel)
+        private static void GetCommentScriptUrlDetail(Page param, ref PageResources dataModel)
         {
             // Script references inside HTML comments are recorded against the comment node, not an
             // attribute, so replacing one means rewriting the whole comment's content.
-            List<HtmlNode> nodeCol = Fhe.GetComments(param.Doc);
+            List<HtmlNode> nodeCol = Comments.GetComments(param.Doc);
             foreach (HtmlNode node in nodeCol)
             {
-                List<string> srcList = Fhe.GetCommentScriptSrc(node.InnerHtml);
+                List<string> srcList = Comments.GetCommentScriptSrc(node.InnerHtml);
                 foreach (string value in srcList)
                 {
-                    string toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, value);
+                    string toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, value);
                     if (string.IsNullOrWhiteSpace(toUrl))
                     {
                         continue;
                     }
-                    D10 model = new D10
+                    Script model = new Script
                     {
                         ScriptGuid = Guid.NewGuid(),
                         PageGuid = param.Guid,
@@ -697,7 +698,7 @@ namespace Tool.Parse
                         ScriptType = 2,
                         IsDownload = false
                     };
-                    dataModel.A2.Add(model);
+                    dataModel.Scripts.Add(model);
                 }
             }
         }
@@ -711,7 +712,7 @@ namespace Tool.Parse
         /// </summary>
         /// <param name="param"></param>
         /// <param name="dataModel"></param>
-        internal static void GetLinkUrl(D3 param, ref D1 dataModel)
+        internal static void GetLinkUrl(Page param, ref PageResources dataModel)
         {
             SetBaseHref(ref param);
             HtmlNodeCollection nodeCol = param.Doc.QuerySelectorAll(Cx.Mv);
@@ -727,19 +728,19 @@ namespace Tool.Parse
                 if (rel != null)
                 {
                     // A rel value marks the link as a pre-file only on an exact match with an
-                    // entry in E.G7.
-                    if (E.G7.Contains(rel.Value))
+                    // entry in Env.PreloadRels.
+                    if (Env.PreloadRels.Contains(rel.Value))
                     {
                         isPre = true;
                     }
                 }
                 string value = href.Value;
-                string toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, value);
+                string toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, value);
                 if (string.IsNullOrWhiteSpace(toUrl))
                 {
                     continue;
                 }
-                D8 model = new D8
+                Link model = new Link
                 {
                     LinkGuid = Guid.NewGuid(),
                     PageGuid = param.Guid,
@@ -751,7 +752,7 @@ namespace Tool.Parse
                     IsPreFile = isPre,
                     IsDownload = false
                 };
-                dataModel.A1.Add(model);
+                dataModel.Links.Add(model);
             }
             // Comment links and pattern links are both gated on Gv.A19, and GetCssMatchLink checks
             // the flag again itself.
@@ -762,30 +763,30 @@ namespace Tool.Parse
             GetCssMatchLink(param, ref dataModel);
         }
 
-        private static void GetCssMatchLink(D3 param, ref D1 dataModel)
+        private static void GetCssMatchLink(Page param, ref PageResources dataModel)
         {
             if (!Gv.A19)
             {
                 return;
             }
-            if (Tol.Gc == null)
+            if (RawPatterns.Css == null)
             {
                 return;
             }
-            List<string> aList = Hlh.A(param.Html, Tol.Gc, Ele.d3);
+            List<string> aList = RawMatch.Find(param.Html, RawPatterns.Css, MatchKind.d3);
             if (aList == null || aList.Count == 0)
             {
                 return;
             }
             foreach (string p in aList)
             {
-                string a = p.Es();
-                string toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, a);
+                string a = p.Unquote();
+                string toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, a);
                 if (string.IsNullOrWhiteSpace(toUrl))
                 {
                     continue;
                 }
-                D8 model = new D8
+                Link model = new Link
                 {
                     LinkGuid = Guid.NewGuid(),
                     PageGuid = param.Guid,
@@ -796,24 +797,24 @@ namespace Tool.Parse
                     LinkType = 3,
                     IsDownload = false
                 };
-                dataModel.A1.Add(model);
+                dataModel.Links.Add(model);
             }
         }
 
-        private static void GetCommentLinkUrl(D3 param, D1 dataModel)
+        private static void GetCommentLinkUrl(Page param, PageResources dataModel)
         {
-            List<HtmlNode> nodeCol = Fhe.GetComments(param.Doc);
+            List<HtmlNode> nodeCol = Comments.GetComments(param.Doc);
             foreach (HtmlNode node in nodeCol)
             {
-                List<string> srcList = Fhe.GetCommentLinkHref(node.InnerHtml);
+                List<string> srcList = Comments.GetCommentLinkHref(node.InnerHtml);
                 foreach (string value in srcList)
                 {
-                    string toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, value);
+                    string toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, value);
                     if (string.IsNullOrWhiteSpace(toUrl))
                     {
                         continue;
                     }
-                    D8 model = new D8
+                    Link model = new Link
                     {
                         LinkGuid = Guid.NewGuid(),
                         PageGuid = param.Guid,
@@ -824,7 +825,7 @@ namespace Tool.Parse
                         LinkType = 2,
                         IsDownload = false
                     };
-                    dataModel.A1.Add(model);
+                    dataModel.Links.Add(model);
                 }
             }
         }
@@ -838,7 +839,7 @@ namespace Tool.Parse
         /// </summary>
         /// <param name="param"></param>
         /// <param name="dataModel"></param>
-        internal static void GetFlashUrl(D3 param, ref D1 dataModel)
+        internal static void GetFlashUrl(Page param, ref PageResources dataModel)
         {
             SetBaseHref(ref param);
             HtmlNodeCollection nodeCol = param.Doc.QuerySelectorAll(Cx.Md);
@@ -850,12 +851,12 @@ namespace Tool.Parse
                 if (attribute != null)
                 {
                     string value = attribute.Value;
-                    string toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, value);
+                    string toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, value);
                     if (string.IsNullOrWhiteSpace(toUrl))
                     {
                         continue;
                     }
-                    D14 model = new D14
+                    Flash model = new Flash
                     {
                         FlashGuid = Guid.NewGuid(),
                         PageGuid = param.Guid,
@@ -864,7 +865,7 @@ namespace Tool.Parse
                         FlashUrl = toUrl,
                         HtmlAttribute = attribute
                     };
-                    dataModel.A6.Add(model);
+                    dataModel.Flashes.Add(model);
                 }
             }
         }
@@ -878,7 +879,7 @@ namespace Tool.Parse
         /// </summary>
         /// <param name="param"></param>
         /// <param name="dataModel"></param>
-        internal static void GetFileUrl(D3 param, ref D1 dataModel)
+        internal static void GetFileUrl(Page param, ref PageResources dataModel)
         {
             SetBaseHref(ref param);
             GetFileMatchLink(param, ref dataModel);
@@ -888,30 +889,30 @@ namespace Tool.Parse
         /// This is internal so that it can run on its own. Callers that skip GetFileUrl must set
         /// BaseUrl themselves first.
         /// </summary>
-        internal static void GetFileMatchLink(D3 param, ref D1 dataModel)
+        internal static void GetFileMatchLink(Page param, ref PageResources dataModel)
         {
             if (!Gv.A19)
             {
                 return;
             }
-            if (Tol.Ge == null)
+            if (RawPatterns.File == null)
             {
                 return;
             }
-            List<string> aList = Hlh.A(param.Html, Tol.Ge, Ele.d5);
+            List<string> aList = RawMatch.Find(param.Html, RawPatterns.File, MatchKind.d5);
             if (aList == null || aList.Count == 0)
             {
                 return;
             }
             foreach (string src in aList)
             {
-                string data = src.Es();
-                string fileSrc = Obe.Tru(param.BaseUrl ?? param.ResUri, data);
+                string data = src.Unquote();
+                string fileSrc = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, data);
                 if (string.IsNullOrWhiteSpace(fileSrc))
                 {
                     continue;
                 }
-                D20A model = new D20A
+                FileLink model = new FileLink
                 {
                     FileGuid = Guid.NewGuid(),
                     PageGuid = param.Guid,
@@ -920,29 +921,29 @@ namespace Tool.Parse
                     FileUrl = fileSrc,
                     FileType = 1
                 };
-                dataModel.A16.Add(model);
+                dataModel.Files.Add(model);
             }
         }
 
         /// <summary>
-        /// A null Qlk.B means no query rules are configured, and then the base tag is not even
-        /// read.
+        /// A null DynamicLinkRules.Selectors means no query rules are configured, and then the base
+        /// tag is not even read.
         /// </summary>
-        internal static void GetFileQueryLink(D3 param, ref D1 dataModel)
+        internal static void GetFileQueryLink(Page param, ref PageResources dataModel)
         {
-            List<D4I> p = Qlk.B;
+            List<DynamicLinkSelector> p = DynamicLinkRules.Selectors;
             if (p == null)
             {
                 return;
             }
             SetBaseHref(ref param);
-            foreach (D4I selector in p)
+            foreach (DynamicLinkSelector selector in p)
             {
                 GetFileQueryLinkDetail(param, selector, ref dataModel);
             }
         }
 
-        private static void GetFileQueryLinkDetail(D3 param, D4I querySelector, ref D1 dataModel)
+        private static void GetFileQueryLinkDetail(Page param, DynamicLinkSelector querySelector, ref PageResources dataModel)
         {
             HtmlNodeCollection nodeCol = param.Doc.QuerySelectorAll(querySelector.Selector);
             foreach (HtmlNode node in nodeCol)
@@ -960,9 +961,9 @@ namespace Tool.Parse
                 // When replacement pairs exist, each pair yields its own candidate from the
                 // original value. The pairs are not chained, so pairs (x→y) and (z→w) produce two
                 // URLs.
-                if (querySelector.Rpe.HasRow())
+                if (querySelector.Replaces.HasRow())
                 {
-                    foreach (KeyValue replace in querySelector.Rpe)
+                    foreach (KeyValue replace in querySelector.Replaces)
                     {
                         string valueTemp = value.Replace(replace.Key, replace.Value);
                         GetFileQueryLinkDetailNext(param, querySelector, dataModel, valueTemp);
@@ -975,17 +976,17 @@ namespace Tool.Parse
             }
         }
 
-        private static void GetFileQueryLinkDetailNext(D3 param, D4I querySelector, D1 dataModel, string text)
+        private static void GetFileQueryLinkDetailNext(Page param, DynamicLinkSelector querySelector, PageResources dataModel, string text)
         {
             // The prefix and suffix are added before resolving, so a Pre such as "/dl?f=" turns
             // value "a.zip" into "/dl?f=a.zip", which then resolves against the base.
             string value = querySelector.Pre + text + querySelector.End;
-            string toUrl = Obe.Tru(param.BaseUrl ?? param.ResUri, value);
+            string toUrl = Obe.ToAbsoluteUrl(param.BaseUrl ?? param.ResUri, value);
             if (string.IsNullOrWhiteSpace(toUrl))
             {
                 return;
             }
-            D20A model = new D20A
+            FileLink model = new FileLink
             {
                 FileGuid = Guid.NewGuid(),
                 PageGuid = param.Guid,
@@ -994,7 +995,7 @@ namespace Tool.Parse
                 FileUrl = toUrl,
                 FileType = 2
             };
-            dataModel.A16.Add(model);
+            dataModel.Files.Add(model);
         }
 
         #endregion
