@@ -111,9 +111,9 @@ namespace Tool.MainForm
         {
             // Also writes the default UA into the text box, regardless of which entry is selected
             // later.
-            var a = Mts.Ua; tb.Text = a;
+            tb.Text = Mts.Ua;
 
-            var dict = new Dictionary<string, string> { { "电脑Chrome", a }, { "手机Chrome", "Mozilla/5.0 (iPhone; CPU iPhone OS 13_2_3 like Mac OS X) AppleWebKit/605.1.15 (KHTML, like Gecko) Version/13.0.3 Mobile/15E148 Safari/604.1" } };
+            var dict = new Dictionary<string, string> { { "电脑Chrome", Mts.Ua }, { "手机Chrome", "Mozilla/5.0 (iPhone; CPU iPhone OS 13_2_3 like Mac OS X) AppleWebKit/605.1.15 (KHTML, like Gecko) Version/13.0.3 Mobile/15E148 Safari/604.1" } };
             var custom = Current.UserAgents;
 
             if (custom != null && custom.Count > 0)

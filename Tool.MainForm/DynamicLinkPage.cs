@@ -66,13 +66,12 @@ namespace Tool.MainForm {
         /// </summary>
         public Action<IPage, Ssm, bool> BindData { get; set; } = (t, m, b) => {
             var self = (DynamicLinkPage)t;
-            string response = m.C12;
 
             // The list is cleared before loading, so each load replaces the rules instead of
             // appending; a missing or empty C12 leaves the list empty.
             self.Rules.Clear();
-            if (response.HasValue()) {
-                var data = response.ToDeserialize<List<DynamicLinkRule>>();
+            if (m.C12.HasValue()) {
+                var data = m.C12.ToDeserialize<List<DynamicLinkRule>>();
                 if (data.Count > 0) {
                     self.Rules.AddRange(data);
                 }

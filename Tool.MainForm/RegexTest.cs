@@ -68,9 +68,7 @@ namespace Tool.MainForm
                    tbxA.Focus();
                    return;
                }
-               string B = tbxB.Text;
-               string outDir = string.Format(Fs.Bq, Env.AppDir);
-               string outFile = DiffPage.Write(new DiffText { Old = A, New = B }, outDir);
+               string outFile = DiffPage.Write(new DiffText { Old = A, New = tbxB.Text }, string.Format(Fs.Bq, Env.AppDir));
                if (File.Exists(outFile))
                {
                    Process.Start(outFile);

@@ -102,8 +102,7 @@ namespace Tool.MainForm
             InitializeComponent();
             this.InitData();
 
-            var pd = Tw.Na;
-            var ph = string.Format(Tw.Fg, Env.AppDir).CreateDirByFilePath();
+            var lastPagePath = string.Format(Tw.Fg, Env.AppDir).CreateDirByFilePath();
 
             tv.Nodes.AddRange(Nodes);
             tv.NodeMouseClick += (sender, e) =>
@@ -114,10 +113,10 @@ namespace Tool.MainForm
                 var cidx = e.Node.Parent == null ? 0 : e.Node.Index;
                 var controlname = e.Node.Name;
                 var item = new KeyValue<int, int> { Key = pidx, Value = cidx };
-                var tag = SignedToken.GetToken(item, pd);
+                var tag = SignedToken.GetToken(item, Tw.Na);
                 // Rewritten on every click, with a byte order mark, so the dialog reopens on the
                 // last page clicked.
-                File.WriteAllText(ph, tag, new UTF8Encoding(true));
+                File.WriteAllText(lastPagePath, tag, new UTF8Encoding(true));
                 ShowPage(controlname, e.Node.FullPath);
             };
             tv.ItemHeight = 22;
@@ -142,9 +141,9 @@ namespace Tool.MainForm
                 ShowPage(node.Name, node.FullPath);
             }
 
-            if (File.Exists(ph))
+            if (File.Exists(lastPagePath))
             {
-                var tags = SignedToken.GetModel<KeyValue<int, int>>(File.ReadAllText(ph, Encoding.UTF8), pd);
+                var tags = SignedToken.GetModel<KeyValue<int, int>>(File.ReadAllText(lastPagePath, Encoding.UTF8), Tw.Na);
                 // The saved indices can point past the current tree, because pages whose feature
                 // is off are left out. Both indices are checked against the live node counts
                 // before use, and a bad or unreadable file keeps the default page.
@@ -251,7 +250,7 @@ namespace Tool.MainForm
                 }
             }
             // A failed write keeps the pages as edited, so nothing is lost.
-            if (!((BaseDa<Ssm>)Da).Save(model))
+            if (!Da.Save(model))
             {
                 FormHelper.Message<Settings>(this, Wa.Sf, 2500);
                 return;
@@ -289,7 +288,7 @@ namespace Tool.MainForm
         {
             var model = new Ssm(Gv.A19);
             // Pages are refilled only when the defaults were stored.
-            if (((BaseDa<Ssm>)Da).Save(model))
+            if (Da.Save(model))
             {
                 FormHelper.Success<Settings>(this, Tg.Jc, 500);
                 Reload(false);

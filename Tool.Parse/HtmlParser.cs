@@ -54,8 +54,7 @@ namespace Tool.Parse
         {
             // This removes only the first matching element, which is the same one SetBaseHref
             // reads. Any further matches stay in the document.
-            HtmlNode removeNode = doc.QuerySelector(Go.Fv);
-            removeNode?.Remove();
+            doc.QuerySelector(Go.Fv)?.Remove();
         }
 
         #endregion
@@ -297,8 +296,7 @@ namespace Tool.Parse
             {
                 return false;
             }
-            bool isUrl = UrlCheck.IsHttp(url);
-            if (!isUrl)
+            if (!UrlCheck.IsHttp(url))
             {
                 return false;
             }
