@@ -47,9 +47,9 @@ namespace Tool.MainForm
             this.Text = pm.Title;
             tbxA.SelectAllText();
             tbxB.SelectAllText();
-            cbx1.Checked = pm.Options.A;
-            cbx2.Checked = pm.Options.B;
-            cbx3.Checked = pm.Options.C;
+            cbx1.Checked = pm.Options.IgnoreCase;
+            cbx2.Checked = pm.Options.Multiline;
+            cbx3.Checked = pm.Options.Singleline;
 
             // Subscribed before tbxA.Text is assigned, so loading pm.Text fires UpdateOutput and
             // fills the output at once; swapping the order leaves tbxB empty until the user types.

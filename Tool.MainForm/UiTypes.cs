@@ -70,7 +70,7 @@ namespace Tool.MainForm
         /// <summary>
         /// 不区分大小写、多行模式、单行模式
         /// </summary>
-        public (bool A, bool B, bool C) Options { get; set; }
+        public (bool IgnoreCase, bool Multiline, bool Singleline) Options { get; set; }
         public Func<string, string> Replace { get; set; }
     }
 
