@@ -73,20 +73,20 @@ namespace Tool.Parse
         /// <param name="isAllDomain"></param>
         /// <param name="param"></param>
         /// <param name="useExclusion"></param>
-        /// <param name="userInclude"></param>
-        /// <param name="irha"></param>
+        /// <param name="useInclusion"></param>
+        /// <param name="keepAttribute"></param>
         /// <returns></returns>
-        internal static List<HyperLink> GetHyperLinkUrl(bool isAllDomain, Page param, bool useExclusion, bool userInclude, bool irha)
+        internal static List<HyperLink> GetHyperLinkUrl(bool isAllDomain, Page param, bool useExclusion, bool useInclusion, bool keepAttribute)
         {
             // BaseUrl has to be set before any link is resolved, because every resolver below
             // prefers BaseUrl over ResUri.
             SetBaseHref(ref param);
-            List<HyperLink> haLists = new List<HyperLink>();
+            List<HyperLink> hyperLinks = new List<HyperLink>();
             if (Env.HyperLinkSelectors != null && Env.HyperLinkSelectors.Count > 0)
             {
                 foreach (TagSelector querySelector in Env.HyperLinkSelectors)
                 {
-                    GetHyperLinkUrlDetail(isAllDomain, param, querySelector, ref haLists, useExclusion, userInclude, irha);
+                    GetHyperLinkUrlDetail(isAllDomain, param, querySelector, ref hyperLinks, useExclusion, useInclusion, keepAttribute);
                     // The check runs after the first selector has already added its links, so
                     // those links are kept even if the check fails.
                     if (IsRegistered == null)
@@ -138,8 +138,8 @@ namespace Tool.Parse
             }
             // Regex-style matches are appended after the selector results, so selector links
             // always come first in the list.
-            GetPageMatchLink(isAllDomain, param, useExclusion, userInclude, ref haLists);
-            return haLists;
+            GetPageMatchLink(isAllDomain, param, useExclusion, useInclusion, ref hyperLinks);
+            return hyperLinks;
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Tool.Parse
         /// PageType 2 and with no attribute attached. It only runs when Gv.A19 is set and a pattern
         /// exists.
         /// </summary>
-        private static void GetPageMatchLink(bool isAllDomain, Page param, bool useExclusion, bool userInclude, ref List<HyperLink> haLists)
+        private static void GetPageMatchLink(bool isAllDomain, Page param, bool useExclusion, bool useInclusion, ref List<HyperLink> hyperLinks)
         {
             if (!Gv.A19)
             {
@@ -168,7 +168,7 @@ namespace Tool.Parse
                 string a = p.Unquote();
                 // The iframe flag is always false here, so these links always go through the
                 // domain check in GetToUrl.
-                bool isUrl = GetToUrl(isAllDomain, param, useExclusion, userInclude, a, out string toUrl, false, out string toRealUrl);
+                bool isUrl = GetToUrl(isAllDomain, param, useExclusion, useInclusion, a, out string toUrl, false, out string toRealUrl);
                 if (isUrl)
                 {
                     // PageHyperLink keeps the raw match p, while the URL is built from the value
@@ -188,16 +188,17 @@ namespace Tool.Parse
                     tempHas.Add(model);
                 }
             }
-            // Matches are gathered in a local list and added in one step, so haLists is only
+            // Matches are gathered in a local list and added in one step, so hyperLinks is only
             // touched once the loop has finished.
-            haLists.AddRange(tempHas);
+            hyperLinks.AddRange(tempHas);
         }
 
         /// <summary>
         /// This adds one HyperLink for each node whose attribute passes GetToUrl. The attribute is
-        /// attached only when irha is set, so callers that rewrite links must pass irha.
+        /// attached only when keepAttribute is set, so callers that rewrite links must pass
+        /// keepAttribute.
         /// </summary>
-        private static void GetHyperLinkUrlDetail(bool isAllDomain, Page param, TagSelector querySelector, ref List<HyperLink> haLists, bool useExclusion, bool userInclude, bool irha)
+        private static void GetHyperLinkUrlDetail(bool isAllDomain, Page param, TagSelector querySelector, ref List<HyperLink> hyperLinks, bool useExclusion, bool useInclusion, bool keepAttribute)
         {
             HtmlNodeCollection nodeCol = param.Doc.QuerySelectorAll(querySelector.Selector);
             foreach (HtmlNode node in nodeCol)
@@ -217,7 +218,7 @@ namespace Tool.Parse
                     // Only the selector equal to Ss.Xw counts as an iframe, and iframe links skip
                     // the domain restriction in GetToUrl.
                     bool isIframe = querySelector.Selector == Ss.Xw;
-                    bool isUrl = GetToUrl(isAllDomain, param, useExclusion, userInclude, value, out string toUrl, isIframe, out string toRealUrl);
+                    bool isUrl = GetToUrl(isAllDomain, param, useExclusion, useInclusion, value, out string toUrl, isIframe, out string toRealUrl);
                     if (isUrl)
                     {
                         // When the random value is 1 and Hrs.C is false, a message is logged and
@@ -251,11 +252,11 @@ namespace Tool.Parse
                             PageType = 1,
                             IsIframe = isIframe
                         };
-                        if (irha)
+                        if (keepAttribute)
                         {
                             model.HtmlAttribute = attribute;
                         }
-                        haLists.Add(model);
+                        hyperLinks.Add(model);
                     }
                 }
             }
@@ -266,7 +267,7 @@ namespace Tool.Parse
         /// rules, and UrlCheck.IsHttp accepts it. toUrl is then replaced by the output of
         /// Fragment.Cut, which may also fill toRealUrl.
         /// </summary>
-        private static bool GetToUrl(bool isAllDomain, Page param, bool useExclusion, bool userInclude, string value, out string toUrl, bool isIframe, out string toRealUrl)
+        private static bool GetToUrl(bool isAllDomain, Page param, bool useExclusion, bool useInclusion, string value, out string toUrl, bool isIframe, out string toRealUrl)
         {
             toRealUrl = null;
             // A relative value resolves against the base tag if the page has one, otherwise
@@ -292,7 +293,7 @@ namespace Tool.Parse
                 return false;
             }
             // An empty include list means everything passes. It does not mean nothing passes.
-            if (userInclude && Env.Includes.Count > 0 && !Env.Includes.Exists(p => url.IsContain(p) || deUrl.IsContain(p)))
+            if (useInclusion && Env.Includes.Count > 0 && !Env.Includes.Exists(p => url.IsContain(p) || deUrl.IsContain(p)))
             {
                 return false;
             }
