@@ -8,7 +8,7 @@ namespace Tool.Models
     internal class Ssm
     {
         /// <summary>
-        /// 动态链接规则（Qlm列表JSON）
+        /// 动态链接规则（DynamicLinkRule列表JSON）
         /// </summary>
         public string C12 { get; set; }
 

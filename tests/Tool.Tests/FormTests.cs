@@ -18,11 +18,11 @@ namespace Tool.Tests
         private static readonly string Setting = Env.AppDir + Wa.Jj;
         private static readonly string Stored = Setting + "/Ssm.json";
 
-        private static Settings OpenStg()
+        private static Settings OpenSettings()
         {
-            var stg = new Settings();
-            stg.Show();
-            return stg;
+            var settings = new Settings();
+            settings.Show();
+            return settings;
         }
 
         private static void Click(TreeView tv, TreeNode node)
@@ -34,29 +34,29 @@ namespace Tool.Tests
             Setting.DeleteDirectory(false);
             Ui.Run(() =>
             {
-                var stg = OpenStg();
-                var tv = Ui.Find<TreeView>(stg, "tv");
+                var settings = OpenSettings();
+                var tv = Ui.Find<TreeView>(settings, "tv");
                 // Member-only pages, and the groups they leave empty, are absent without a licence.
                 Assert.Equal(new[] { So.Sb, So.Vl, So.Jd, So.Hz, So.Gp, So.Vc, So.Pa, So.Qe, So.Aq }, tv.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(new[] { "Dcd", "Edg", "Rds", "Kls" }, tv.Nodes[4].Nodes.Cast<TreeNode>().Select(n => n.Name));
                 Assert.Equal("Dcd", tv.Nodes[4].Name);
-                Assert.True(Ui.Find<Control>(stg, "Dft").Visible);
+                Assert.True(Ui.Find<Control>(settings, "Dft").Visible);
 
                 var sqlNode = tv.Nodes[1].Nodes[2];
                 Click(tv, sqlNode);
-                Assert.True(Ui.Find<Control>(stg, "DynamicLinkPage").Visible);
-                Assert.False(Ui.Find<Control>(stg, "Dft").Visible);
+                Assert.True(Ui.Find<Control>(settings, "DynamicLinkPage").Visible);
+                Assert.False(Ui.Find<Control>(settings, "Dft").Visible);
                 Click(tv, tv.Nodes[2]);
-                Assert.True(Ui.Find<Control>(stg, "Msl").Visible);
+                Assert.True(Ui.Find<Control>(settings, "Msl").Visible);
                 Click(tv, sqlNode);
 
-                var seen = Ui.Answer(true, () => Ui.Find<Button>(stg, "btnOk").PerformClick());
+                var seen = Ui.Answer(true, () => Ui.Find<Button>(settings, "btnOk").PerformClick());
                 Assert.Equal(new[] { Wa.Tx }, seen);
                 Assert.True(File.Exists(Stored));
-                stg.Close();
+                settings.Close();
 
-                stg = OpenStg();
-                Assert.Equal("DynamicLinkPage", Ui.Find<TreeView>(stg, "tv").SelectedNode.Name);
+                settings = OpenSettings();
+                Assert.Equal("DynamicLinkPage", Ui.Find<TreeView>(settings, "tv").SelectedNode.Name);
             });
         }
 
@@ -66,13 +66,13 @@ namespace Tool.Tests
             Setting.DeleteDirectory(false);
             Ui.Run(() =>
             {
-                var stg = OpenStg();
-                var page = Ui.Find<UserControl>(stg, "Mfs");
+                var settings = OpenSettings();
+                var page = Ui.Find<UserControl>(settings, "Mfs");
                 var tbx = new TextBox { Name = "x", Text = "bad" };
                 page.Controls.Add(tbx);
                 ((IPage)page).GetData = (t, m) => new SaveResult { Ok = false, Msg = "错误", Tbx = tbx };
 
-                var seen = Ui.Answer(true, () => Ui.Find<Button>(stg, "btnOk").PerformClick());
+                var seen = Ui.Answer(true, () => Ui.Find<Button>(settings, "btnOk").PerformClick());
                 Assert.Equal(new[] { "错误" }, seen);
                 Assert.True(page.Visible);
                 Assert.True(tbx.Focused);
@@ -86,12 +86,12 @@ namespace Tool.Tests
             new SettingDa<Ssm>().Save(new Ssm { J1 = 4, C12 = new List<DynamicLinkRule> { new DynamicLinkRule { Id = Guid.NewGuid(), A = "a", B = "href" } }.ToSerialize() });
             Ui.Run(() =>
             {
-                var stg = OpenStg();
+                var settings = OpenSettings();
                 Assert.Equal(4, Current.Settings.J1);
-                Assert.Equal(1, Ui.Find<DataGridView>(stg, "gv").Rows.Count);
-                var seen = Ui.Answer(true, () => Ui.Call(stg, "lblReset_LinkClicked", null, null));
+                Assert.Equal(1, Ui.Find<DataGridView>(settings, "gv").Rows.Count);
+                var seen = Ui.Answer(true, () => Ui.Call(settings, "lblReset_LinkClicked", null, null));
                 Assert.Equal(new[] { Tg.Jc }, seen);
-                Assert.Equal(0, Ui.Find<DataGridView>(stg, "gv").Rows.Count);
+                Assert.Equal(0, Ui.Find<DataGridView>(settings, "gv").Rows.Count);
                 Assert.Equal(0, Current.Settings.J1);
                 Assert.Null(new SettingDa<Ssm>().Get().C12);
             });
@@ -103,13 +103,13 @@ namespace Tool.Tests
             Ui.Run(() =>
             {
                 var form = new Form { Size = new System.Drawing.Size(800, 700) };
-                var sql = new DynamicLinkPage();
-                form.Controls.Add(sql);
+                var linkPage = new DynamicLinkPage();
+                form.Controls.Add(linkPage);
                 form.Show();
-                sql.BindData(sql, new Ssm(), true);
-                var gv = Ui.Find<DataGridView>(sql, "gv");
-                TextBox A = Ui.Find<TextBox>(sql, "tbxA"), B = Ui.Find<TextBox>(sql, "tbxB"), E = Ui.Find<TextBox>(sql, "tbxE"), F = Ui.Find<TextBox>(sql, "tbxF");
-                Button add = Ui.Find<Button>(sql, "btnAdd"), save = Ui.Find<Button>(sql, "btnSave"), clear = Ui.Find<Button>(sql, "btnClear");
+                linkPage.BindData(linkPage, new Ssm(), true);
+                var gv = Ui.Find<DataGridView>(linkPage, "gv");
+                TextBox A = Ui.Find<TextBox>(linkPage, "tbxA"), B = Ui.Find<TextBox>(linkPage, "tbxB"), E = Ui.Find<TextBox>(linkPage, "tbxE"), F = Ui.Find<TextBox>(linkPage, "tbxF");
+                Button add = Ui.Find<Button>(linkPage, "btnAdd"), save = Ui.Find<Button>(linkPage, "btnSave"), clear = Ui.Find<Button>(linkPage, "btnClear");
 
                 Assert.Equal(new[] { So.Xk }, Ui.Answer(true, () => clear.PerformClick()));
 
@@ -126,7 +126,7 @@ namespace Tool.Tests
                 E.Text = "a|b";
                 F.Text = "x|y";
                 save.PerformClick();
-                Assert.False(Ui.Find<Panel>(sql, "pnEdit").Visible);
+                Assert.False(Ui.Find<Panel>(linkPage, "pnEdit").Visible);
                 Assert.Equal(1, gv.Rows.Count);
                 Assert.Equal("div", gv.Rows[0].Cells["A"].Value);
 
@@ -136,13 +136,13 @@ namespace Tool.Tests
                 B.Text = "href";
                 Assert.Equal(new[] { So.Pv }, Ui.Answer(true, () => save.PerformClick()));
                 var m = new Ssm();
-                sql.GetData(sql, m);
+                linkPage.GetData(linkPage, m);
                 Assert.Equal("data-f", m.C12.ToDeserialize<List<DynamicLinkRule>>()[0].B);
                 A.Text = "div";
                 save.PerformClick();
                 Assert.Equal("href", gv.Rows[0].Cells["B"].Value);
 
-                Assert.True(sql.GetData(sql, m).Ok);
+                Assert.True(linkPage.GetData(linkPage, m).Ok);
                 var rule = Assert.Single(m.C12.ToDeserialize<List<DynamicLinkRule>>());
                 Assert.Equal(new[] { "div", "href", "a|b", "x|y" }, new[] { rule.A, rule.B, rule.E, rule.F });
 
@@ -157,12 +157,12 @@ namespace Tool.Tests
                 Assert.Equal(1, gv.Rows.Count);
                 Assert.Equal(new[] { Srs.Nu }, Ui.Answer(true, () => clear.PerformClick()));
                 Assert.Equal(0, gv.Rows.Count);
-                sql.GetData(sql, m);
+                linkPage.GetData(linkPage, m);
                 Assert.Null(m.C12);
 
                 // A second load leaves one handler, so Delete removes one rule.
                 m.C12 = new List<DynamicLinkRule> { new DynamicLinkRule { Id = Guid.NewGuid(), A = "a", B = "href" }, new DynamicLinkRule { Id = Guid.NewGuid(), A = "img", B = "src" } }.ToSerialize();
-                sql.BindData(sql, m, true);
+                linkPage.BindData(linkPage, m, true);
                 Ui.Call(gv, "OnCellClick", new DataGridViewCellEventArgs(gv.Columns["Delete"].Index, 0));
                 Assert.Equal("img", Assert.Single(gv.Rows.Cast<DataGridViewRow>()).Cells["A"].Value);
             });
@@ -353,9 +353,9 @@ namespace Tool.Tests
             Assert.Null(SignedToken.GetModel<KeyValue<int, int>>("garbage", Tw.Na));
 
             File.WriteAllText(string.Format(Tw.Fg, Env.AppDir).CreateDirByFilePath(), "garbage");
-            Ui.Run(() => Assert.Equal("Dft", Ui.Find<TreeView>(OpenStg(), "tv").SelectedNode.Name));
+            Ui.Run(() => Assert.Equal("Dft", Ui.Find<TreeView>(OpenSettings(), "tv").SelectedNode.Name));
             File.WriteAllText(string.Format(Tw.Fg, Env.AppDir), SignedToken.GetToken(new KeyValue<int, int> { Key = 99, Value = 0 }, Tw.Na));
-            Ui.Run(() => Assert.Equal("Dft", Ui.Find<TreeView>(OpenStg(), "tv").SelectedNode.Name));
+            Ui.Run(() => Assert.Equal("Dft", Ui.Find<TreeView>(OpenSettings(), "tv").SelectedNode.Name));
         }
     }
 }
